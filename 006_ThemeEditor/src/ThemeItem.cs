@@ -1,0 +1,11 @@
+namespace ThemeEditor
+{
+    public class ThemeItem
+    {
+        /// <summary>
+        /// Starts empty rather than null.
+        /// </summary>
+        public string strTitle = "";
+        public ThemeEditorTag themeTag = new ThemeEditorTag();
+    }
+}
