@@ -435,4 +435,45 @@ namespace PLAYERLib
     
     [ComVisible(false)]
     public delegate void _IocxPlayerEvents_OnSeekFinishEventHandler();
+
+    /// <summary>
+    /// The coclass interface of the player: what a caller holds when it creates the control
+    /// (new ocxPlayer() makes an ocxPlayerClass). It joins the methods and the events.
+    /// </summary>
+    [Guid("A06A38E0-77BB-4AB4-A1E8-ADC8146CC2BD")]
+    [CoClass(typeof(ocxPlayerClass))]
+    [ComImport()]
+    public interface ocxPlayer : IocxPlayer, _IocxPlayerEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The events of _IocxPlayerEvents as managed events, one per event method, each with its
+    /// delegate below.
+    /// </summary>
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
+    public interface _IocxPlayerEvents_Event
+    {
+        event _IocxPlayerEvents_OnMenuClickEventHandler OnMenuClick;
+        event _IocxPlayerEvents_OnDownloadFinishEventHandler OnDownloadFinish;
+        event _IocxPlayerEvents_OnSeekFinishEventHandler OnSeekFinish;
+        event _IocxPlayerEvents_OnLoadingFinishEventHandler OnLoadingFinish;
+        event _IocxPlayerEvents_OnDataFinishEventHandler OnDataFinish;
+        event _IocxPlayerEvents_OnCreateFinishEventHandler OnCreateFinish;
+        event _IocxPlayerEvents_OnPlayStateChangeEventHandler OnPlayStateChange;
+        event _IocxPlayerEvents_OnLeaveFullScreenEventHandler OnLeaveFullScreen;
+    }
+
+    public partial class ocxPlayerClass
+    {
+        public virtual extern event _IocxPlayerEvents_OnMenuClickEventHandler OnMenuClick;
+        public virtual extern event _IocxPlayerEvents_OnDownloadFinishEventHandler OnDownloadFinish;
+        public virtual extern event _IocxPlayerEvents_OnSeekFinishEventHandler OnSeekFinish;
+        public virtual extern event _IocxPlayerEvents_OnLoadingFinishEventHandler OnLoadingFinish;
+        public virtual extern event _IocxPlayerEvents_OnDataFinishEventHandler OnDataFinish;
+        public virtual extern event _IocxPlayerEvents_OnCreateFinishEventHandler OnCreateFinish;
+        public virtual extern event _IocxPlayerEvents_OnPlayStateChangeEventHandler OnPlayStateChange;
+        public virtual extern event _IocxPlayerEvents_OnLeaveFullScreenEventHandler OnLeaveFullScreen;
+    }
 }
