@@ -489,8 +489,8 @@ namespace ThemeEditor
             {
                 if (note.m_bSelected)
                 {
-                    note.m_StartAni = TypeOfNoteAni.NONE;
-                    note.m_EndAni = TypeOfNoteAni.NONE;
+                    note.m_StartAni = TypeOfNoteAni.NoEffect;
+                    note.m_EndAni = TypeOfNoteAni.NoEffect;
                 }
             }
 
@@ -579,12 +579,12 @@ namespace ThemeEditor
             if (RectToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddRectTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDRECT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteRect);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -595,12 +595,12 @@ namespace ThemeEditor
             if (TextToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddTextTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDTEXT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteText);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -611,12 +611,12 @@ namespace ThemeEditor
             if (TextBoxVToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddTextVerticalTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDTEXTV);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteTextVertical);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -627,12 +627,12 @@ namespace ThemeEditor
             if (LineToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddLineTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDLINE);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteLine);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -643,12 +643,12 @@ namespace ThemeEditor
             if (ArrowToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddArrowTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDARROW);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteArrow);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -659,12 +659,12 @@ namespace ThemeEditor
             if (CircleToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddCircleTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDCIRCLE);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteEllipse);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -675,12 +675,12 @@ namespace ThemeEditor
             if (MosaicToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddMosaicTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDMOSAIC);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteMosaic);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -691,12 +691,12 @@ namespace ThemeEditor
             if (RoundedRectToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddRoundedRectTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDROUNDEDRECT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteRoundedRect);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -707,12 +707,12 @@ namespace ThemeEditor
             if (RectCalloutToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddRectCalloutTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDRECTCALLOUT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteRectCallout);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -723,12 +723,12 @@ namespace ThemeEditor
             if (RoundedRectCalloutToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddRoundedRectCalloutTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDROUNDEDRECTCALLOUT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteRoundedRectCallout);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -739,12 +739,12 @@ namespace ThemeEditor
             if (EllipseCalloutToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddEllipseCalloutTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDELLIPSECALLOUT);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteEllipseCallout);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -755,12 +755,12 @@ namespace ThemeEditor
             if (RightArrowToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddRightArrowTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDRIGHTARROW);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteRightArrow);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -771,12 +771,12 @@ namespace ThemeEditor
             if (DownArrowToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddDownArrowTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDDOWNARROW);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteDownArrow);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -787,12 +787,12 @@ namespace ThemeEditor
             if (FreeFormToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddFreeFormTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDFREEFORM);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteFreeForm);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -804,12 +804,12 @@ namespace ThemeEditor
             if (HighLighterToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddHighLighterTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDHighLighter);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteHighLighter);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -820,12 +820,12 @@ namespace ThemeEditor
             if (PenToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddPenTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDPEN);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNotePen);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -833,7 +833,7 @@ namespace ThemeEditor
         {
             // The image tool is not a toggle, so it leaves the other tools' checked state alone.
             NoteEditLog.WriteLog("Act: AddImageTool");
-            EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDIMAGE);
+            EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteImage);
         }
 
         private void CapScreenBtn_Click(object sender, EventArgs e)
@@ -896,12 +896,12 @@ namespace ThemeEditor
             if (TriangleToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddTriangleTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDTRIANGLE);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteTriangle);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -912,12 +912,12 @@ namespace ThemeEditor
             if (DiamondToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddDiamondTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDDIAMOND);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteDiamond);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -928,12 +928,12 @@ namespace ThemeEditor
             if (PentagonToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddPentagonTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDPENTAGON);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNotePentagon);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -944,12 +944,12 @@ namespace ThemeEditor
             if (HexagonToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddHexagonTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDHEXAGON);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteHexagon);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -960,12 +960,12 @@ namespace ThemeEditor
             if (BezierToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddBezierTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDBEZIER);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteBezier);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
@@ -976,12 +976,12 @@ namespace ThemeEditor
             if (EllipseArcToolBtn.Checked)
             {
                 NoteEditLog.WriteLog("Act: AddEllipseArcTool");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.ADDELLIPSE);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_AddNoteEllipseArc);
             }
             else
             {
                 NoteEditLog.WriteLog("Act: Normal");
-                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Normal);
+                EditNoteWnd.SetEditMode(BaseEditWndEditMode.Edit_Normal);
             }
         }
 
