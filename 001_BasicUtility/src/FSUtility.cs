@@ -96,7 +96,7 @@ namespace BasicUtility
         /// Loads an image of the application (path relative to its folder) scaled to the screen's
         /// DPI. A missing file gives null.
         /// </summary>
-        public static Image LoadImageByDpi(string strRelativePath)
+        public static Bitmap LoadImageByDpi(string strRelativePath)
         {
             string strPath = Path.Combine(AppFolder, strRelativePath.Replace('\\', Path.DirectorySeparatorChar));
             if (!File.Exists(strPath))
