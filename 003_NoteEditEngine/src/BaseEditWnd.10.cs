@@ -402,16 +402,16 @@ namespace NoteEditEngine
         }
         private void mnuDalvoTroTeacherChromakey_Click(object sender, EventArgs e)
         {
-            if (this.TeacherChromaKeyClick != null)
+            if (this.OnDalvoTroTeacherChromaKeyItemClick != null)
             {
-                this.TeacherChromaKeyClick(this, new EventArgs());
+                this.OnDalvoTroTeacherChromaKeyItemClick(this, new EventArgs());
             }
         }
         private void mnuDalvoTroFSChromakey_Click(object sender, EventArgs e)
         {
-            if (this.FSChromaKeyClick != null)
+            if (this.OnDalvoTroFSChromaKeyItemClick != null)
             {
-                this.FSChromaKeyClick(this, new EventArgs());
+                this.OnDalvoTroFSChromaKeyItemClick(this, new EventArgs());
             }
         }
         #endregion
@@ -647,7 +647,7 @@ namespace NoteEditEngine
                 {
                     this.FsPositionResetExecuted(this, new EventArgs());
                 }
-                this.m_IProject.SetProjectDirty();
+                m_IProject.SetProjectDirty();
             }
         }
         #endregion

@@ -435,8 +435,8 @@ namespace NoteEditEngine
             Invalidate();
             if (NoteObjSwitchLayer != null)
                 NoteObjSwitchLayer(this, new EventArgs());
-            if (NoteOrderChanged != null)
-                NoteOrderChanged(this, new EventArgs());
+            if (OnNoteZOrderChanged != null)
+                OnNoteZOrderChanged(this, new EventArgs());
 
             m_IProject.SetProjectDirty();
         }
@@ -811,8 +811,8 @@ namespace NoteEditEngine
 
         protected void FireNoteRemoveEvent()
         {
-            if (NoteObjRemoved != null)
-                NoteObjRemoved(this, new EventArgs());
+            if (OnNoteRemove != null)
+                OnNoteRemove(this, new EventArgs());
         }
     }
 

@@ -45,10 +45,13 @@ namespace NoteEditEngine
         Edit_AddNoteHighLighter      = 0x00000020, 
         Edit_EditNoteBasePen         = 0x00000021,
         Edit_slideshowPen			 = 0x00000022,
+        // Other names of the select-and-edit mode used by the mouse handlers.
+        Edit_None                    = Edit_Normal,
+        Edit_NoChange                = Edit_Normal,
     }
 
     /// <summary>
     /// Thumbnail mode makes the video notes use their stored thumbnails instead of live frames.
     /// </summary>
-    public enum NoteDrawMode  { Draw_Normal = 0, Draw_Thumbnail = 1, Draw_CropImage = 2}
+    public enum NoteDrawMode  { Draw_Normal = 0, Draw_Thumbnail = 1, Draw_CropImage = 2, DrawNothing = Draw_Normal }
 }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BasicUtility;
 using NoteEditEngine.Notes;
-using GeometryObj;
 using NoteEditEngine.Properties;
 namespace NoteEditEngine {
 	public partial class BaseEditWnd : UserControl {
@@ -158,8 +157,8 @@ namespace NoteEditEngine {
 				SelectAll(m_listThemeBK);
 			}
 
-			if (OnObjectSelectionChange != null) {
-				OnObjectSelectionChange(this, new EventArgs());
+			if (OnNoteSelectChange != null) {
+				OnNoteSelectChange(this, new EventArgs());
 			}
 			Invalidate();
 		}
@@ -229,8 +228,8 @@ namespace NoteEditEngine {
 				RemoveEmptyNoteTextBox(m_listNote);
 				RemoveEmptyNoteTextBox(m_listTopMost);
 
-				if (OnNoteDeleted != null) {
-					OnNoteDeleted(this, new EventArgs());
+				if (OnNoteRemove != null) {
+					OnNoteRemove(this, new EventArgs());
 				}
 			}
 			m_curEditNote = null;
@@ -297,9 +296,9 @@ namespace NoteEditEngine {
 				++nCurIndex;
 			}
 			if (m_curEditNote != null) {
-				if (OnObjectSelectionChange != null) {
+				if (OnNoteSelectChange != null) {
 					EventArgs e = new EventArgs();
-					OnObjectSelectionChange(this, e);
+					OnNoteSelectChange(this, e);
 				}
 			}
 			CloseAudioVolume();

@@ -1,6 +1,5 @@
 #region Using
 
-using Basic;
 
 using BasicUtility;
 
@@ -126,9 +125,9 @@ namespace NoteEditEngine
             }
             this.Refresh();
 
-            if (l != null)
+            if (OnNoteAdjusting != null)
             {
-                l(this, new EventArgs());
+                OnNoteAdjusting(this, new EventArgs());
             }
         }
         private void HandleMultiPosObjMove(CNoteObject note, int nOffsetX, int nOffsetY)
@@ -220,9 +219,9 @@ namespace NoteEditEngine
             }
 
             // 空点处发送消息
-            if (r != null)
+            if (OnCroppingClickNone != null)
             {
-                r(
+                OnCroppingClickNone(
                     sender,
                     e);
             }
@@ -428,9 +427,9 @@ namespace NoteEditEngine
                     m_handleType = TypeOfHandle.None;
                 }
 
-                if (k != null)
+                if (OnNoteSelectChange != null)
                 {
-                    k(this, new EventArgs());
+                    OnNoteSelectChange(this, new EventArgs());
                 }
 
                 // Audio volume controls stay open only while the current object is multi-position.
@@ -522,7 +521,7 @@ namespace NoteEditEngine
                 }
                 else 
                 {
-                    i?.Invoke(this, new EventArgs());
+                    OnNoteAddCancel?.Invoke(this, new EventArgs());
                 }
             }
 

@@ -298,8 +298,8 @@ namespace NoteEditEngine
 
                     // Notify the listener after every move or resize step, once the refresh has
                     // run.
-                    if (l != null)
-                        l(this, new EventArgs());
+                    if (OnNoteAdjusting != null)
+                        OnNoteAdjusting(this, new EventArgs());
                 }
 
                 // A drag on a handle never falls through to the mode-specific handling below.

@@ -422,8 +422,8 @@ namespace NoteEditEngine
             SetNoteFontFamily(m_listThemeBK, fontFamily, true);
             Invalidate();
 
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             // The project is marked dirty after every call, even if no note was selected.
             m_IProject.SetProjectDirty();
         }
@@ -515,8 +515,8 @@ namespace NoteEditEngine
             SetNoteFontSize(m_listThemeBK, fFontSize, true);
             Invalidate();
 
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 
@@ -569,8 +569,8 @@ namespace NoteEditEngine
             SetNoteBold(m_listThemeBK, bBold, true);
             Invalidate(); 
 
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 
@@ -619,8 +619,8 @@ namespace NoteEditEngine
             SetNoteItalic(m_listThemeBK, bItalic, true);
             Invalidate();
 
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 
@@ -662,8 +662,8 @@ namespace NoteEditEngine
             SetNoteUnderline(m_listThemeBK, bUnderline, true);
             Invalidate();
 
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 
@@ -693,8 +693,8 @@ namespace NoteEditEngine
             SetNoteFontShadow(m_listMainRole, bFontShadow, true);
             SetNoteFontShadow(m_listThemeBK, bFontShadow, true);
             Invalidate();
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 
@@ -737,8 +737,8 @@ namespace NoteEditEngine
             Refresh();
             if (bCheckUndo)
             {
-                if (l != null)
-                    l(this, new EventArgs());
+                if (OnNoteAdjusting != null)
+                    OnNoteAdjusting(this, new EventArgs());
                 m_IProject.SetProjectDirty();
             }
         }
@@ -770,8 +770,8 @@ namespace NoteEditEngine
             SetNoteTextAlign(m_listMainRole, Alignment, true);
             SetNoteTextAlign(m_listThemeBK, Alignment, true);
             Invalidate();
-            if (l != null)
-                l(this, new EventArgs());
+            if (OnNoteAdjusting != null)
+                OnNoteAdjusting(this, new EventArgs());
             m_IProject.SetProjectDirty();
         }
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using NoteEditEngine.Notes;
 using System.Drawing;
-using NoteEditApi;
+using static NoteEditEngine.NoteEditApi;
 using System.Drawing.Imaging;
 
 namespace NoteEditEngine {

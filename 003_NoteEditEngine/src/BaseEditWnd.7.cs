@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using BasicUtility;
-using IfaceDef;
 using NoteEditEngine.Notes;
 using NoteEditEngine.Properties;
 

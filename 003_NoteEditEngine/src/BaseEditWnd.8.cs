@@ -241,7 +241,7 @@ namespace NoteEditEngine
                             string strnBorderWidth = strBorderInfo[0].Replace("px", "");
 
                             nsNoteShape.m_nBorderWidth = Convert.ToInt32(strnBorderWidth);
-                            nsNoteShape.m_BorderDashType = BasicUtility.NoteEditUtility.MapPenDashType(strBorderInfo[1]);
+                            nsNoteShape.m_BorderDashType = NoteEditUtility.MapPenDashType(strBorderInfo[1]);
                             // The color is parsed as base 16, so an 8-digit value carries alpha in
                             // its top byte. "FF0000FF" is opaque blue.
                             nsNoteShape.m_clrBorderColor = Color.FromArgb(Convert.ToInt32(strBorderInfo[2], 16));
@@ -506,7 +506,7 @@ namespace NoteEditEngine
                                 string strnBorderWidth = strBorderInfo[0].Replace("px", "");
 
                                 nsNoteShape.m_ntNoteText.m_nBorderWidth = Convert.ToInt32(strnBorderWidth);
-                                nsNoteShape.m_ntNoteText.m_BorderDashType = BasicUtility.NoteEditUtility.MapPenDashType(strBorderInfo[1]);
+                                nsNoteShape.m_ntNoteText.m_BorderDashType = NoteEditUtility.MapPenDashType(strBorderInfo[1]);
                                 nsNoteShape.m_ntNoteText.m_clrBorderColor = Color.FromArgb(Convert.ToInt32(strBorderInfo[2], 16));
                             }
                             else
@@ -606,7 +606,7 @@ namespace NoteEditEngine
                                 string strnBorderWidth = strBorderInfo[0].Replace("px", "");
 
                                 note_CNoteImage.m_nBorderWidth = Convert.ToInt32(strnBorderWidth);
-                                note_CNoteImage.m_BorderDashType = BasicUtility.NoteEditUtility.MapPenDashType(strBorderInfo[1]);
+                                note_CNoteImage.m_BorderDashType = NoteEditUtility.MapPenDashType(strBorderInfo[1]);
                                 note_CNoteImage.m_clrBorderColor = Color.FromArgb(Convert.ToInt32(strBorderInfo[2], 16));
                             }
 
@@ -689,7 +689,7 @@ namespace NoteEditEngine
                                     string strnBorderWidth = strBorderInfo[0].Replace("px", "");
 
                                     ncMultiPos.m_nBorderWidth = Convert.ToInt32(strnBorderWidth);
-                                    ncMultiPos.m_BorderDashType = BasicUtility.NoteEditUtility.MapPenDashType(strBorderInfo[1]);
+                                    ncMultiPos.m_BorderDashType = NoteEditUtility.MapPenDashType(strBorderInfo[1]);
                                     ncMultiPos.m_clrBorderColor = Color.FromArgb(Convert.ToInt32(strBorderInfo[2], 16));
                                 }
                             }

@@ -6,34 +6,12 @@ using System.IO;
 using System.Drawing.Imaging;
 using NoteEditEngine;
 using NoteEditEngine.Notes;
-using NoteEditEngineLib;
 using BasicUtility;
-using NoteEditApi;
+using static NoteEditEngine.NoteEditApi;
 using System.Xml;
 
 namespace NoteEditEngine
 {
-    public enum BaseEditWndEditMode
-    {
-        Edit_Normal,
-        Edit_Select,
-        Edit_DrawPoint,
-        Edit_DrawLine,
-        Edit_DrawRectangle,        
-        Edit_DrawEllipse,
-        Edit_DrawLightEffectOfSpot,
-        Edit_DrawLightEffectOfFlashLight,
-        Edit_DrawMosaic,
-        Edit_DrawStamp,
-        Edit_AddNoteText,
-        Edit_AddNoteImage,
-        Edit_PhotoMosaic,
-        Edit_PhotoPad,
-        Edit_AddNoteHighlight,
-        Edit_AddNoteVideo,
-        Edit_ChromaKey
-    }
-
     /// <summary>
     /// Basic control that implements basic edit procedures
     /// </summary>
@@ -87,10 +65,10 @@ namespace NoteEditEngine
             // Any selection is cleared and listeners are notified before the mode-specific work
             // runs, whatever the new mode is.
             UnSelectAll();
-            if (k != null)
+            if (OnNoteSelectChange != null)
             {
                 EventArgs e = new EventArgs();
-                k(this, e);
+                OnNoteSelectChange(this, e);
             }
             CloseAudioVolume();
 
@@ -186,13 +164,13 @@ namespace NoteEditEngine
 	            m_listNote.Add(m_curEditNote);
 	            Invalidate();
 
-	            if (h != null)
+	            if (OnNoteAdd != null)
 	            {
 		            EventArgs e = new EventArgs();
-		            h(this, e);
+		            OnNoteAdd(this, e);
 	            }
-	            if (p != null)
-		            p(this, new EventArgs());
+	            if (OnNoteVideoAdd != null)
+		            OnNoteVideoAdd(this, new EventArgs());
 
                 mainForm.Enabled = bEnabled;
 	            frmStatus.Close();           
@@ -324,8 +302,8 @@ namespace NoteEditEngine
                 RemoveCurNote(m_listThemeBK, bCut);
                 m_curEditNote = null;
                 Invalidate();
-                if (j != null)
-                    j(this, new EventArgs());
+                if (OnNoteRemove != null)
+                    OnNoteRemove(this, new EventArgs());
             }
         }
         
@@ -782,11 +760,11 @@ namespace NoteEditEngine
                         m_listAni.Add(ani);
                     
                     Invalidate();
-                    if (h != null)
-                        h(this, new EventArgs());
+                    if (OnNoteAdd != null)
+                        OnNoteAdd(this, new EventArgs());
 
-                    if (n != null)
-                        n(this, new EventArgs());
+                    if (OnNoteZOrderChanged != null)
+                        OnNoteZOrderChanged(this, new EventArgs());
                 }
             }
         }
@@ -905,10 +883,10 @@ namespace NoteEditEngine
                 m_listNote.Add(m_curEditNote);
             }
             Invalidate();
-            if (h != null)
+            if (OnNoteAdd != null)
             {
                 EventArgs e = new EventArgs();
-                h(this, e);
+                OnNoteAdd(this, e);
             }
         }
     }

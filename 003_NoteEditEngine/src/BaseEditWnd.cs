@@ -4,17 +4,11 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using NoteEditEngine.Notes;
 
-using NoteEditEngine.OOXML;
 namespace NoteEditEngine
 {
     public partial class BaseEditWnd : UserControl
     {
 
-        public enum BaseEditWndEditMode
-        {
-            NoteEditMode,
-            ScalePositionMode
-        }
         /// <summary>
         /// Only this class and its subclasses can switch the edit mode; others can read it.
         /// </summary>
@@ -56,7 +50,7 @@ namespace NoteEditEngine
         protected System.Drawing.Size m_sizePreview = new System.Drawing.Size();
 
         // Control State 
-        protected TypeOfHandle m_handleType = TypeOfHandle.none;
+        protected TypeOfHandle m_handleType = TypeOfHandle.None;
 
         // Mouse Event
         protected CNoteObject m_curEditNote = null;

@@ -16,6 +16,12 @@ namespace NoteEditEngine
         /// optional.
         /// </summary>
         void CheckInUndo(int nType, object extraInfo = null);
+
+        /// <summary>
+        /// Action kinds passed (cast to int) as nType. A new object is a note adjustment of the
+        /// canvas, the same value as UndoType.NoteAdjust.
+        /// </summary>
+        enum ACT_TYPE { ACT_NEW_OBJECT = (int)UndoType.NoteAdjust }
     }
 
     public interface IProjectOp

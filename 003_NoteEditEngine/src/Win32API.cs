@@ -18,6 +18,10 @@ namespace NoteEditEngine
         public const int VK_CONTROL = 0x11;
         public const int VK_MENU = 0x12;
         /// <summary>
+        /// The same three key codes as an enum; callers cast them to int for GetKeyState.
+        /// </summary>
+        public enum VIRTUAL_KEY { VK_SHIFT = Win32API.VK_SHIFT, VK_CONTROL = Win32API.VK_CONTROL, VK_MENU = Win32API.VK_MENU }
+        /// <summary>
         /// Window message codes for the left mouse button going down and up.
         /// </summary>
         public const int WM_LBUTTONDOWN = 0x0201;

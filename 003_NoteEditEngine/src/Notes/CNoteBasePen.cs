@@ -138,7 +138,7 @@ namespace NoteEditEngine.Notes
 
         protected override void DrawSelectOutline(Graphics g, Rectangle rect, float fRatio)
         {
-            BasicUtility.NoteEditUtility.NormalizeRectangle(ref rect);
+            NoteEditUtility.NormalizeRectangle(ref rect);
             BasicDrawSelectOutline(g, rect, fRatio);
         }
 

@@ -4,15 +4,6 @@ using System.Windows.Forms;
 
 namespace NoteEditEngine.Notes
 {
-    /// <summary>
-    /// Supplies live video frames for the presenter placeholder.
-    /// </summary>
-    public interface IFramePainter
-    {
-        //always return true, if error occurs return false
-        bool DrawVideo(Graphics g, int x, int y, int width, int height);
-    }
-
     public class CNoteTeacherGrid : CNoteBaseGrid
     {
         public NoteEditApi.ChromaKeyInfo[] m_arrayChromaKeyInfo;

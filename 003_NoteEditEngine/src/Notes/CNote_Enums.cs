@@ -73,7 +73,13 @@ namespace NoteEditEngine.Notes
         CalloutStart, CalloutEnd,
         Vertex,
         Vertex2,
-        OnText
+        OnText,
+        // Other names the code uses: the body of a note (Inside, Mid, and M or Move for a crop
+        // window) is All; OnBottomRight is the last of the eight resize handles; NULL follows
+        // every handle, so the handles between W and NULL are not snapped.
+        Inside = All, Mid = All, M = All, Move = All,
+        OnBottomRight = W,
+        NULL = OnText + 1
     }
 
     public enum NotePenDashType
