@@ -85,4 +85,192 @@ public class NoteEditEngineTests
             Assert.Equal(BaseEditWndEditMode.Edit_Normal, canvas.GetEditMode());
         });
     }
+
+    // Job: a note is moved by its body and resized by its south-east handle.
+    [Fact]
+    public void NoteMovesByItsBodyAndResizesByItsHandle()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect note = AddRect(canvas, 160, 120, 320, 240, Color.Red);
+            int finished = 0;
+            canvas.OnNoteAdjustFinished += (s, e) => finished++;
+
+            canvas.Press(240, 180);
+            canvas.Drag(280, 212);
+            canvas.Release(280, 212);
+            Assert.Equal(new Area(200, 152, 360, 272), note.m_rcRect);
+
+            canvas.Press(360, 272);
+            canvas.Drag(400, 304);
+            canvas.Release(400, 304);
+            Assert.Equal(new Area(200, 152, 400, 304), note.m_rcRect);
+            Assert.Equal(2, finished);
+            Assert.Equal(2, host.CheckIns);
+        });
+    }
+
+    // Job: the context menu groups the selected notes and ungroups them again.
+    [Fact]
+    public void SelectedNotesAreGroupedAndUngrouped()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect a = AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            CNoteRect b = AddRect(canvas, 288, 288, 384, 384, Color.Blue);
+            canvas.SelectAll();
+
+            canvas.ClickItem("GroupNoteItem");
+            CNoteGroup group = Assert.IsType<CNoteGroup>(Assert.Single(canvas.m_listNote));
+            Assert.Equal(new[] { a, b }, group.m_listNote);
+            Assert.Equal(new Area(96, 96, 384, 384), group.m_rcRect);
+            Assert.Same(group, canvas.GetSelectedNote());
+
+            canvas.ClickItem("UngroupNoteItem");
+            Assert.Equal(new CNoteObject[] { a, b }, canvas.m_listNote);
+            Assert.True(a.m_bSelected && b.m_bSelected);
+        });
+    }
+
+    // Resizing a group by its handle scales its members with it.
+    [Fact]
+    public void ResizingAGroupScalesItsMembers()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect a = AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            CNoteRect b = AddRect(canvas, 288, 288, 384, 384, Color.Blue);
+            canvas.SelectAll();
+            canvas.ClickItem("GroupNoteItem");
+
+            // The group's handles sit 10 pixels outside its area.
+            canvas.Press(394, 394);
+            canvas.Drag(682, 682);
+            canvas.Release(682, 682);
+
+            Assert.Equal(new Area(96, 96, 288, 288), a.m_rcRect);
+            Assert.Equal(new Area(480, 480, 672, 672), b.m_rcRect);
+        });
+    }
+
+    // Job: the z-order items move the selected note within the layer.
+    [Fact]
+    public void ZOrderItemsReorderTheSelectedNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect a = AddRect(canvas, 0, 0, 80, 80, Color.Red);
+            CNoteRect b = AddRect(canvas, 40, 40, 120, 120, Color.Green);
+            CNoteRect c = AddRect(canvas, 80, 80, 160, 160, Color.Blue);
+            int changed = 0;
+            canvas.OnNoteZOrderChanged += (s, e) => changed++;
+            canvas.Press(20, 20);
+            canvas.Release(20, 20);
+
+            canvas.ClickItem("BringToFrontItem");
+            Assert.Equal(new CNoteObject[] { b, c, a }, canvas.m_listNote);
+            canvas.ClickItem("SendBackwardItem");
+            Assert.Equal(new CNoteObject[] { b, a, c }, canvas.m_listNote);
+            canvas.ClickItem("SendToBackItem");
+            Assert.Equal(new CNoteObject[] { a, b, c }, canvas.m_listNote);
+            Assert.Equal(3, changed);
+        });
+    }
+
+    // Job: copy and paste through the clipboard puts a second note beside the first.
+    [Fact]
+    public void CopiedNoteIsPastedBesideTheOriginal()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect a = AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            canvas.Press(120, 120);
+            canvas.Release(120, 120);
+
+            canvas.ClickItem("CopyNoteItem");
+            canvas.ClickItem("PasteNoteItem");
+
+            Assert.Equal(2, canvas.m_listNote.Count);
+            CNoteRect pasted = Assert.IsType<CNoteRect>(canvas.m_listNote[1]);
+            Assert.NotSame(a, pasted);
+            Assert.Equal(new Area(116, 116, 212, 212), pasted.m_rcRect);
+            Assert.Equal(Color.Red.ToArgb(), pasted.m_clrBKColor.ToArgb());
+            Assert.Same(pasted, canvas.GetSelectedNote());
+        });
+    }
+
+    // Job: the note list is written to XML and parsed back into the same notes.
+    [Fact]
+    public void NoteListIsWrittenToXmlAndParsedBack()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            CNoteLine line = new CNoteLine { m_rcRect = new Area(10, 20, 300, 400), m_nEndTime = 5000, m_nPenWidth = 4 };
+            canvas.m_listNote.Add(line);
+            canvas.AddText("hello");
+
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(canvas.SaveNoteListBuff());
+            List<CNoteObject> notes = new List<CNoteObject>(), themeBK = new List<CNoteObject>(), mainRole = new List<CNoteObject>(), topMost = new List<CNoteObject>();
+            BaseEditWnd.ParseXmlToNote(doc, notes, themeBK, mainRole, topMost, "/tmp", "/tmp");
+
+            Assert.Equal(new[] { typeof(CNoteRect), typeof(CNoteLine), typeof(CNoteTextBox) }, notes.Select(n => n.GetType()));
+            Assert.Equal(canvas.m_listNote.Select(n => n.m_rcRect), notes.Select(n => n.m_rcRect));
+            Assert.Equal(Color.Red.ToArgb(), ((CNoteRect)notes[0]).m_clrBKColor.ToArgb());
+            Assert.Equal(4, ((CNoteLine)notes[1]).m_nPenWidth);
+            Assert.Equal("hello", ((CNoteTextBox)notes[2]).m_ntNoteText.m_strText);
+        });
+    }
+
+    // Job: the painted canvas shows a note at its place on the white slide.
+    [Fact]
+    public void PaintedCanvasShowsTheNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            AddRect(canvas, 96, 96, 288, 288, Color.Red);
+            canvas.SetSizeInfo(0, 0, 512, 384, 1024, 768);
+
+            using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
+            {
+                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(96, 96).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(300, 300).ToArgb());
+            }
+        });
+    }
+
+    // Job: a change made in the property dialog is applied to the note.
+    [Fact]
+    public void PropertyDialogChangeIsAppliedToTheNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect note = AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            canvas.Press(120, 120);
+            canvas.Release(120, 120);
+            int finished = 0;
+            canvas.OnNoteAdjustFinished += (s, e) => finished++;
+
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
+                    if (dlg == null || !dlg.Visible)
+                        return;
+                    timer.Stop();
+                    ((NumericUpDown)dlg.Controls.Find("BorderWidthUpDown", true).Single()).Value = 7;
+                    dlg.Close();
+                };
+                timer.Start();
+                canvas.ClickItem("ObjPropertyItem");
+            }
+
+            Assert.Equal(7, note.m_nBorderWidth);
+            Assert.Equal(1, finished);
+            Assert.Equal(1, host.CheckIns);
+        });
+    }
 }
