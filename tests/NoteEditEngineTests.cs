@@ -273,4 +273,21 @@ public class NoteEditEngineTests
             Assert.Equal(1, host.CheckIns);
         });
     }
+
+    // A right click on a note shows the context menu, with the items for that kind of note.
+    [Fact]
+    public void RightClickShowsTheContextMenuForTheNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            AddRect(canvas, 96, 96, 192, 192, Color.Red);
+            canvas.Press(120, 120, MouseButtons.Right);
+            canvas.Release(120, 120, MouseButtons.Right);
+
+            Assert.True(canvas.Menu.Visible);
+            Assert.False(canvas.Menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "FitModeItem").Available);
+            Assert.True(canvas.Menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "ObjPropertyItem").Available);
+            canvas.Menu.Close();
+        });
+    }
 }
