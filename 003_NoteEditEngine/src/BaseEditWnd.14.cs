@@ -285,6 +285,14 @@ namespace NoteEditEngine
                 newObjPos.right = oriObjPos.right + nOffsetX;
                 newObjPos.top = oriObjPos.top + nOffsetY;
                 newObjPos.bottom = oriObjPos.bottom + nOffsetY;
+
+                // An image dragged over a grid placeholder is fitted into it, as a video is.
+                if (CanFitToGrid())
+                {
+                    m_curSnapGrid = FindPtNearGrid(pt);
+                    if (m_curSnapGrid != null)
+                        newObjPos = m_curSnapGrid.GetFitRect(m_nCurPos, newObjPos.right - newObjPos.left, newObjPos.bottom - newObjPos.top);
+                }
             }
             else if (m_handleType >= TypeOfHandle.NW && m_handleType <= TypeOfHandle.W)
             {
