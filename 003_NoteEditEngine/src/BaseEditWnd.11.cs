@@ -770,7 +770,8 @@ namespace NoteEditEngine
                 strImgDate = m_IProject.GetWorkingPath() + m_strImgReferencePath + "\\" + strImgPath + "(" + count.ToString() + ").png";
                 ++count;
             }
-            bmpSrc.Save(strImgDate, ImageFormat.Png);
+            using (FileStream fs = File.Create(strImgDate))
+                bmpSrc.Save(fs, ImageFormat.Png);
 
             // A copy of the bitmap is kept and the loaded one is disposed. A Bitmap built from a
             // file keeps that file locked until it is disposed.

@@ -838,7 +838,10 @@ namespace NoteEditEngine
                 strDestPath = m_IProject.GetWorkingPath() + m_strImgReferencePath + "\\" + strFileName + "(" + nDupIndex + ")" + ".png";
                 ++nDupIndex;
             }
-            bmp.Save(strDestPath, ImageFormat.Png);
+            // Written through a file stream: the picture library takes the path as it is, while the
+            // framework's file functions also take the \\ paths used here off Windows.
+            using (FileStream fs = File.Create(strDestPath))
+                bmp.Save(fs, ImageFormat.Png);
 
 			// A copy is kept and the caller's bitmap is disposed, so callers must not use bmp
 			// after this call.
