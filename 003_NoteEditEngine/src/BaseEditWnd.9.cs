@@ -839,7 +839,7 @@ namespace NoteEditEngine
                 ++nDupIndex;
             }
             // Written through a file stream: the picture library takes the path as it is, while the
-            // framework's file functions also take the \\ paths used here off Windows.
+            // framework's file functions also take the backslash paths used here off Windows.
             using (FileStream fs = File.Create(strDestPath))
                 bmp.Save(fs, ImageFormat.Png);
 
