@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using PowerCam;
+using Xunit;
+
+public class PowerCamTests : IDisposable
+{
+    private readonly string m_strDir = Path.Combine(Path.GetTempPath(), "pctest_" + Path.GetRandomFileName());
+
+    public PowerCamTests()
+    {
+        Directory.CreateDirectory(m_strDir);
+    }
+
+    public void Dispose()
+    {
+        Global.FsDeleteFolder(m_strDir);
+    }
+
+    [Fact]
+    public void ProjectFileWrittenAndReadBack()
+    {
+        ProjectFsp fsp = new ProjectFsp();
+        Assert.True(fsp.Load(Global.AppPath + "\\default.fsp", false, "project/"));
+        fsp.MaxScreenSize = "1024x768";
+        fsp.Template = "bird";
+        fsp.IndexList.Insert(0, new FspIndex("----", 1500, "2026/1/2 03:04:05", "", ""));
+        ProjectFileInfo pfi = new ProjectFileInfo();
+        pfi.strFsPath = "Fs1.mp4";
+        pfi.strVideoPath = "Video1.mp4";
+        pfi.nVideoWidth = 320;
+        pfi.nVideoHeight = 240;
+        fsp.FileList.Add(pfi);
+        fsp.Save(m_strDir + "\\project.fsp");
+
+        ProjectFsp fspRead = new ProjectFsp();
+        Assert.True(fspRead.Load(m_strDir + "\\project.fsp", false, "project/"));
+        int w = 0, h = 0, vw = 0, vh = 0;
+        fspRead.GetFileHeaderDim(ref w, ref h);
+        fspRead.GetVideoResolution(ref vw, ref vh);
+        Assert.Equal(new[] { 1024, 768, 320, 240 }, new[] { w, h, vw, vh });
+        Assert.Equal("bird", fspRead.Template);
+        Assert.Equal(1500, fspRead.IndexList[0].Time);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), ProjectFsp.GetFspVer(m_strDir + "\\project.fsp"));
+    }
+
+    [Fact]
+    public void Version5ValuesMoveUnderProjectOnSave()
+    {
+        File.WriteAllText(m_strDir + "\\project.fsp", "<powercam ver=\"5.0\"><template>bird</template><photo>me.gif</photo></powercam>");
+        ProjectFsp fsp = new ProjectFsp();
+        Assert.True(fsp.Load(m_strDir + "\\project.fsp", false, ""));
+        fsp.Version = "10.0.0";
+        fsp.Save("");
+
+        ProjectFsp fspRead = new ProjectFsp();
+        Assert.True(fspRead.Load(m_strDir + "\\project.fsp", false, "project/"));
+        Assert.Equal("me.gif", fspRead.PhotoFile);
+    }
+
+    [Fact]
+    public void ContainerRoundTrip()
+    {
+        string src = m_strDir + "\\src", dst = m_strDir + "\\dst", ecmx = m_strDir + "\\p.ecmx";
+        Directory.CreateDirectory(src + "\\images\\sub");
+        File.WriteAllText(src + "\\project.fsp", "<powercam ver=\"10.0.0\"><project><photo>me.gif</photo></project></powercam>");
+        File.WriteAllText(src + "\\cursor.gif", "cursor");
+        File.WriteAllText(src + "\\me.gif", "photo");
+        File.WriteAllText(src + "\\images\\sub\\a.png", "image");
+        // The recording stays in the container when the extend data is written again.
+        Global.AddFileToZip(ecmx, Global.AppPath + "\\encfiles\\photo.gif");
+
+        FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
+            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
+        FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
+            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
+
+        Assert.Equal(0, FsApi.GetExtendDataFromProject(ecmx, dst + "\\project.fsp", dst + "\\icons\\cursor.gif", dst + "\\photo.gif",
+            dst + "\\inteIndex.txt", dst + "\\BGM.fsa", dst + "\\images"));
+        Assert.Equal("cursor", File.ReadAllText(dst + "\\icons\\cursor.gif"));
+        Assert.Equal("photo", File.ReadAllText(dst + "\\photo.gif"));
+        Assert.Equal("image", File.ReadAllText(dst + "\\images\\sub\\a.png"));
+        Assert.False(File.Exists(dst + "\\BGM.fsa"));
+        Assert.True(Global.UnZipFileTo(ecmx, dst + "\\all", null));
+        Assert.True(File.Exists(dst + "\\all\\photo.gif"));
+    }
+
+    [Fact]
+    public void NoContainerIsRefused()
+    {
+        File.WriteAllText(m_strDir + "\\bad.ecmx", "not a container");
+        Assert.Equal(-1, FsApi.GetExtendDataFromProject(m_strDir + "\\bad.ecmx", m_strDir + "\\project.fsp", m_strDir + "\\cursor.gif",
+            m_strDir + "\\photo.gif", m_strDir + "\\inteIndex.txt", m_strDir + "\\BGM.fsa", m_strDir + "\\images"));
+        Assert.False(Global.VerifyFile(m_strDir + "\\bad.ecmx", true));
+    }
+
+    [Fact]
+    public void RegistrySettingKept()
+    {
+        string strKey = @"tests\" + Path.GetRandomFileName();
+        Assert.Equal("none", FsRegistry.GetSetting(strKey, "open_time", "none"));
+        FsRegistry.SaveSetting(strKey, "open_time", "20261214093000");
+        Assert.Equal("20261214093000", FsRegistry.GetSetting(strKey, "open_time", "none"));
+    }
+
+    [Fact]
+    public void LogFilesNewerThanTime()
+    {
+        string strPrefix = "pctestlog_" + Path.GetRandomFileName().Replace(".", "");
+        string strOld = Path.Combine(Path.GetTempPath(), strPrefix + "_old.log");
+        string strNew = Path.Combine(Path.GetTempPath(), strPrefix + "_new.log");
+        try
+        {
+            File.WriteAllText(strOld, "old");
+            File.WriteAllText(strNew, "new");
+            DateTime time = DateTime.Now.AddMinutes(-10);
+            File.SetLastWriteTime(strOld, time.AddMinutes(-1));
+
+            List<string> listFiles = Global.GetLogFileAfterTime(time, strPrefix + "*");
+            Assert.Equal(new[] { Path.GetFileName(strNew) }, listFiles.ConvertAll(Path.GetFileName).ToArray());
+        }
+        finally
+        {
+            File.Delete(strOld);
+            File.Delete(strNew);
+        }
+    }
+}
