@@ -281,7 +281,7 @@ namespace PowerCam
             using (ZipArchive za = ZipFile.Open(strZipFile, File.Exists(strZipFile) ? ZipArchiveMode.Update : ZipArchiveMode.Create))
             {
                 string strName = Path.GetFileName(strFile);
-                ZipArchiveEntry zeOld = za.GetEntry(strName);
+                ZipArchiveEntry zeOld = za.Mode == ZipArchiveMode.Update ? za.GetEntry(strName) : null;
                 if (zeOld != null)
                     zeOld.Delete();
                 // The log being written is shared, so it is read without locking it.

@@ -69,7 +69,7 @@ public class PowerCamTests : IDisposable
         File.WriteAllText(src + "\\me.gif", "photo");
         File.WriteAllText(src + "\\images\\sub\\a.png", "image");
         // The recording stays in the container when the extend data is written again.
-        Global.AddFileToZip(ecmx, Global.AppPath + "\\encfiles\\photo.gif");
+        Global.AddFileToZip(ecmx, Global.AppPath + "\\res.xml");
 
         FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
             src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
@@ -83,7 +83,7 @@ public class PowerCamTests : IDisposable
         Assert.Equal("image", File.ReadAllText(dst + "\\images\\sub\\a.png"));
         Assert.False(File.Exists(dst + "\\BGM.fsa"));
         Assert.True(Global.UnZipFileTo(ecmx, dst + "\\all", null));
-        Assert.True(File.Exists(dst + "\\all\\photo.gif"));
+        Assert.True(File.Exists(dst + "\\all\\res.xml"));
     }
 
     [Fact]
