@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Windows.Forms;
 using PowerCam;
 using Xunit;
 
@@ -125,5 +128,152 @@ public class PowerCamTests : IDisposable
             File.Delete(strOld);
             File.Delete(strNew);
         }
+    }
+}
+
+// Forms and message boxes of Mono's WinForms do not bear other tests' forms on other threads
+// at the same time: these tests run alone.
+[CollectionDefinition("PowerCam forms", DisableParallelization = true)]
+public class PowerCamFormsCollection { }
+
+[Collection("PowerCam forms")]
+public class ProjectTests : IDisposable
+{
+    private readonly string m_strDir = Path.Combine(Path.GetTempPath(), "pctest_" + Path.GetRandomFileName());
+    private int m_nMessages;
+
+    public ProjectTests()
+    {
+        Directory.CreateDirectory(m_strDir);
+        Global.ProjectFolder = "";
+    }
+
+    /// <summary>
+    /// Runs a test on a thread of its own (the forms of a thread other tests used may find its
+    /// message queue ended), answering and counting the message boxes that come up.
+    /// </summary>
+    private void RunWithMessageBoxes(Action test)
+    {
+        Exception exTest = null;
+        System.Threading.Thread th = new System.Threading.Thread(() =>
+        {
+            using (Timer tmr = new Timer())
+            {
+                tmr.Interval = 100;
+                tmr.Tick += (sender, e) =>
+                {
+                    foreach (Form frm in Application.OpenForms)
+                    {
+                        if (frm.GetType().Name == "MessageBoxForm")
+                        {
+                            m_nMessages++;
+                            frm.Close();
+                            break;
+                        }
+                    }
+                };
+                tmr.Start();
+                try
+                {
+                    test();
+                }
+                catch (Exception ex)
+                {
+                    exTest = ex;
+                }
+            }
+        });
+        th.SetApartmentState(System.Threading.ApartmentState.STA);
+        th.Start();
+        th.Join();
+        if (exTest != null)
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exTest).Throw();
+    }
+
+    public void Dispose()
+    {
+        Global.FsDeleteFolder(Global.ProjectFolder);
+        Global.FsDeleteFolder(m_strDir);
+    }
+
+    private static T Field<T>(object o, string strName)
+    {
+        return (T)o.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    [Fact]
+    public void NewProjectCreatedThenOpenedAgain()
+    {
+        string strFile = Path.Combine(m_strDir, "lesson.ecmx");
+        RunWithMessageBoxes(() =>
+        {
+            using (frmNewProject frm = new frmNewProject())
+            {
+                frm.Show();
+                Field<TextBox>(frm, "txtProjectFile").Text = strFile;
+                Field<Button>(frm, "btnNew").PerformClick();
+                Assert.False(frm.Visible);
+            }
+        });
+        string strFirstFolder = Global.ProjectFolder;
+        Assert.True(File.Exists(strFirstFolder + "\\project.fsp"));
+        Assert.True(File.Exists(strFirstFolder + "\\icons\\cursor.gif"));
+
+        Global.ProjectFolder = "";
+        Global.Fsp = new ProjectFsp();
+        bool bOpened = false;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(strFile));
+        Assert.True(bOpened);
+        Global.FsDeleteFolder(strFirstFolder);
+        Assert.NotEqual(strFirstFolder, Global.ProjectFolder);
+        Assert.Equal(Path.GetFullPath(strFile), Global.SingleProjectFile);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
+        Assert.Equal("default", Global.Fsp.Template);
+        Assert.Equal(0, m_nMessages);
+    }
+
+    [Fact]
+    public void MissingProjectRefused()
+    {
+        bool bOpened = true;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(Path.Combine(m_strDir, "none.ecmx")));
+        Assert.False(bOpened);
+        Assert.Equal("", Global.ProjectFolder);
+        Assert.Equal(1, m_nMessages);
+    }
+
+    [Fact]
+    public void OldProjectUpgradedAndOpened()
+    {
+        if (Environment.GetEnvironmentVariable("Temp") == null)
+            Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
+        // A version 9 project folder: project.fsp, index.html and the recording media.fs in the
+        // format the FmtConvert/fsOptimize stand-ins read (stubs/fsfile.h).
+        string strOld = Path.Combine(m_strDir, "old9");
+        Directory.CreateDirectory(strOld);
+        File.WriteAllText(Path.Combine(strOld, "project.fsp"), "<powercam ver=\"9.0.1\"><project><template>bird</template>"
+            + "<photo>photo.gif</photo><maxscreensize>800x600</maxscreensize><realcursor>1</realcursor><cursoryellowbg>0</cursoryellowbg>"
+            + "<cursorclickredborder>0</cursorclickredborder><soundvolume>100</soundvolume><soundbitrate>128</soundbitrate><soundrepeat>1</soundrepeat></project></powercam>");
+        File.WriteAllText(Path.Combine(strOld, "index.html"), "<html></html>");
+        using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(strOld, "media.fs"))))
+        {
+            bw.Write(new byte[] { (byte)'F', (byte)'S', (byte)'S', (byte)'B' });
+            foreach (int n in new[] { 0x0900, 800, 600, 1000, 0, 0, 4, 0, 0 })
+                bw.Write(n);
+            bw.Write(new byte[] { 1, 2, 3, 4 });
+        }
+
+        bool bOpened = false;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(strOld));
+        Assert.True(bOpened);
+        Assert.Equal(1, m_nMessages);   // "Upgrade Complete!"
+        Assert.Equal(Path.GetFullPath(strOld + ".ecmx"), Global.SingleProjectFile);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
+        Assert.Equal("Fs1.mp4", Global.Fsp.FileList[0].strFsPath);
+        int w = 0, h = 0;
+        Global.Fsp.GetFileHeaderDim(ref w, ref h);
+        Assert.Equal(new[] { 800, 600 }, new[] { w, h });
+        using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+            Assert.Equal(4, za.GetEntry("Fs1.mp4").Length);
     }
 }

@@ -486,7 +486,7 @@ namespace fsFmtCvt
 			lCvtState.Text = "Converting media.fs ...";
 			ProgBar.Value = 0;
 			int nMediaWidth = 0, nMediaHeight = 0;
-			FsApi.GetFileHeaderDim( m_strSource, ref nMediaWidth, ref nMediaHeight );
+			FsApi.GetFileHeaderDim( m_strSourceFs, ref nMediaWidth, ref nMediaHeight );
 			Global.DoDalvadexWant_64099( Global.ProjectFolder + "\\icons\\cursor.gif", nMediaWidth, nMediaHeight, m_fspCvt );
 
 			int nVideoMediaWidth = 0, nVideoMediaHeight = 0;
@@ -789,12 +789,12 @@ namespace fsFmtCvt
 			if( Directory.Exists( Global.ProjectFolder+"\\images" ) )
 				Global.FsCopyFolder( Global.ProjectFolder+"\\images", strUpgradeDir+"\\images", true );
 
-			// For ecmX the source is kept under the backup name and media.ecm replaces it. Other
-			// types are zipped into the upgrade file, then encrypted in place.
+			// For ecmX the source is kept under the backup name and the upgrade is zipped in its place.
+			// Other types are zipped into the upgrade file, then encrypted in place.
 			if( m_strSourceType == "ecmX" )
 			{
 				Global.FsMoveFile( m_strSource, m_strBackupPrjFile, true );		
-				Global.FsMoveFile( strUpgradeDir+"\\media.ecm", m_strUpgradePrjFile, true );	
+				Global.ZipFolderTo( strUpgradeDir, m_strUpgradePrjFile, true );	
 			}
 			else
 			{
@@ -1056,7 +1056,7 @@ namespace fsFmtCvt
 		private int E8Upgrade( string strSrcEcm, string strDstFolder ) 
 		{ 
 			int nMediaWidth = 0, nMediaHeight = 0;
-			FsApi.GetFileHeaderDim( m_strSource, ref nMediaWidth, ref nMediaHeight );
+			FsApi.GetFileHeaderDim( m_strSourceFs, ref nMediaWidth, ref nMediaHeight );
 			int nProgress = 5;
 
 			int nRes = fs2mp4_v8( strSrcEcm, Global.ProjectFolder, strDstFolder, Global.AppPath,
@@ -1075,7 +1075,7 @@ namespace fsFmtCvt
 			int nBGMRepeat = Convert.ToInt32( m_fspCvt.SoundRepeat );
 					
 			int nMediaWidth = 0, nMediaHeight = 0;
-			FsApi.GetFileHeaderDim( m_strSource, ref nMediaWidth, ref nMediaHeight );
+			FsApi.GetFileHeaderDim( m_strSourceFs, ref nMediaWidth, ref nMediaHeight );
 			int nProgress = 5;
 
 			int nRes = fs2mp4_v9( strSrcEcm, Global.ProjectFolder, strDstFolder, Global.AppPath,
