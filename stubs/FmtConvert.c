@@ -23,11 +23,6 @@ int GetFsLength(const uint16_t *strFileName)
     return fs_read_info_w(strFileName, &info) == 0 ? info.length : -1;
 }
 
-int GetLength(const uint16_t *strFileName)
-{
-    return GetFsLength(strFileName);
-}
-
 int GetFileHeaderDim(const uint16_t *strFileName, int32_t *nWidth, int32_t *nHeight)
 {
     FsInfo info;
@@ -84,14 +79,14 @@ int P5Upgrade(const uint16_t *strFileNameP5, const uint16_t *strFileNameUpgrade)
 
 typedef struct
 {
-    const char *paths[5];   /* project.fsp, cursor.gif, photo.gif, inteIndex.txt, BGM.fsa */
+    const char *paths[5];   /* project.fsp, icons/cursor.gif, photo.gif, inteIndex.txt, BGM.fsa */
     const char *imageFolder;
     int failed;
 } ExtendTargets;
 
 static int extract_entry(FILE *f, const char *name, long dataOffset, int32_t dataSize, void *ctx)
 {
-    static const char *names[5] = { "project.fsp", "cursor.gif", "photo.gif", "inteIndex.txt", "BGM.fsa" };
+    static const char *names[5] = { "project.fsp", "icons/cursor.gif", "photo.gif", "inteIndex.txt", "BGM.fsa" };
     ExtendTargets *t = ctx;
     char *dst = NULL;
     int i;

@@ -18,7 +18,7 @@
  *       40     M  media: written out as the converted media (media.mp4, media.ecm, BGM.wav)
  *     40+M     V  teacher video: written out as vid.mp4
  *   40+M+V        N entries, each: name size, name (UTF-8), data size, data. Names are
- *                 project.fsp, cursor.gif, photo.gif, inteIndex.txt, BGM.fsa and images/<file>.
+ *                 project.fsp, icons/cursor.gif, photo.gif, inteIndex.txt, BGM.fsa and images/<file>.
  *
  * A file shorter than its header says is damaged: it fails verification, and repair keeps the
  * whole parts (media cut to what is there, length cut in proportion).
