@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Windows.Forms;
+using PowerCam;
+using Xunit;
+
+public class PowerCamTests : IDisposable
+{
+    private readonly string m_strDir = Path.Combine(Path.GetTempPath(), "pctest_" + Path.GetRandomFileName());
+
+    public PowerCamTests()
+    {
+        Directory.CreateDirectory(m_strDir);
+    }
+
+    public void Dispose()
+    {
+        Global.FsDeleteFolder(m_strDir);
+    }
+
+    [Fact]
+    public void ProjectFileWrittenAndReadBack()
+    {
+        ProjectFsp fsp = new ProjectFsp();
+        Assert.True(fsp.Load(Global.AppPath + "\\default.fsp", false, "project/"));
+        fsp.MaxScreenSize = "1024x768";
+        fsp.Template = "bird";
+        fsp.IndexList.Insert(0, new FspIndex("----", 1500, "2026/1/2 03:04:05", "", ""));
+        ProjectFileInfo pfi = new ProjectFileInfo();
+        pfi.strFsPath = "Fs1.mp4";
+        pfi.strVideoPath = "Video1.mp4";
+        pfi.nVideoWidth = 320;
+        pfi.nVideoHeight = 240;
+        fsp.FileList.Add(pfi);
+        fsp.Save(m_strDir + "\\project.fsp");
+
+        ProjectFsp fspRead = new ProjectFsp();
+        Assert.True(fspRead.Load(m_strDir + "\\project.fsp", false, "project/"));
+        int w = 0, h = 0, vw = 0, vh = 0;
+        fspRead.GetFileHeaderDim(ref w, ref h);
+        fspRead.GetVideoResolution(ref vw, ref vh);
+        Assert.Equal(new[] { 1024, 768, 320, 240 }, new[] { w, h, vw, vh });
+        Assert.Equal("bird", fspRead.Template);
+        Assert.Equal(1500, fspRead.IndexList[0].Time);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), ProjectFsp.GetFspVer(m_strDir + "\\project.fsp"));
+    }
+
+    [Fact]
+    public void Version5ValuesMoveUnderProjectOnSave()
+    {
+        File.WriteAllText(m_strDir + "\\project.fsp", "<powercam ver=\"5.0\"><template>bird</template><photo>me.gif</photo></powercam>");
+        ProjectFsp fsp = new ProjectFsp();
+        Assert.True(fsp.Load(m_strDir + "\\project.fsp", false, ""));
+        fsp.Version = "10.0.0";
+        fsp.Save("");
+
+        ProjectFsp fspRead = new ProjectFsp();
+        Assert.True(fspRead.Load(m_strDir + "\\project.fsp", false, "project/"));
+        Assert.Equal("me.gif", fspRead.PhotoFile);
+    }
+
+    [Fact]
+    public void ContainerRoundTrip()
+    {
+        string src = m_strDir + "\\src", dst = m_strDir + "\\dst", ecmx = m_strDir + "\\p.ecmx";
+        Directory.CreateDirectory(src + "\\images\\sub");
+        File.WriteAllText(src + "\\project.fsp", "<powercam ver=\"10.0.0\"><project><photo>me.gif</photo></project></powercam>");
+        File.WriteAllText(src + "\\cursor.gif", "cursor");
+        File.WriteAllText(src + "\\me.gif", "photo");
+        File.WriteAllText(src + "\\images\\sub\\a.png", "image");
+        // The recording stays in the container when the extend data is written again.
+        Global.AddFileToZip(ecmx, Global.AppPath + "\\res.xml");
+
+        FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
+            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
+        FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
+            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
+
+        Assert.Equal(0, FsApi.GetExtendDataFromProject(ecmx, dst + "\\project.fsp", dst + "\\icons\\cursor.gif", dst + "\\photo.gif",
+            dst + "\\inteIndex.txt", dst + "\\BGM.fsa", dst + "\\images"));
+        Assert.Equal("cursor", File.ReadAllText(dst + "\\icons\\cursor.gif"));
+        Assert.Equal("photo", File.ReadAllText(dst + "\\photo.gif"));
+        Assert.Equal("image", File.ReadAllText(dst + "\\images\\sub\\a.png"));
+        Assert.False(File.Exists(dst + "\\BGM.fsa"));
+        Assert.True(Global.UnZipFileTo(ecmx, dst + "\\all", null));
+        Assert.True(File.Exists(dst + "\\all\\res.xml"));
+    }
+
+    [Fact]
+    public void NoContainerIsRefused()
+    {
+        File.WriteAllText(m_strDir + "\\bad.ecmx", "not a container");
+        Assert.Equal(-1, FsApi.GetExtendDataFromProject(m_strDir + "\\bad.ecmx", m_strDir + "\\project.fsp", m_strDir + "\\cursor.gif",
+            m_strDir + "\\photo.gif", m_strDir + "\\inteIndex.txt", m_strDir + "\\BGM.fsa", m_strDir + "\\images"));
+        Assert.False(Global.VerifyFile(m_strDir + "\\bad.ecmx", true));
+    }
+
+    [Fact]
+    public void RegistrySettingKept()
+    {
+        string strKey = @"tests\" + Path.GetRandomFileName();
+        Assert.Equal("none", FsRegistry.GetSetting(strKey, "open_time", "none"));
+        FsRegistry.SaveSetting(strKey, "open_time", "20261214093000");
+        Assert.Equal("20261214093000", FsRegistry.GetSetting(strKey, "open_time", "none"));
+    }
+
+    [Fact]
+    public void LogFilesNewerThanTime()
+    {
+        string strPrefix = "pctestlog_" + Path.GetRandomFileName().Replace(".", "");
+        string strOld = Path.Combine(Path.GetTempPath(), strPrefix + "_old.log");
+        string strNew = Path.Combine(Path.GetTempPath(), strPrefix + "_new.log");
+        try
+        {
+            File.WriteAllText(strOld, "old");
+            File.WriteAllText(strNew, "new");
+            DateTime time = DateTime.Now.AddMinutes(-10);
+            File.SetLastWriteTime(strOld, time.AddMinutes(-1));
+
+            List<string> listFiles = Global.GetLogFileAfterTime(time, strPrefix + "*");
+            Assert.Equal(new[] { Path.GetFileName(strNew) }, listFiles.ConvertAll(Path.GetFileName).ToArray());
+        }
+        finally
+        {
+            File.Delete(strOld);
+            File.Delete(strNew);
+        }
+    }
+}
+
+// Forms and message boxes of Mono's WinForms do not bear other tests' forms on other threads
+// at the same time: these tests run alone.
+[CollectionDefinition("PowerCam forms", DisableParallelization = true)]
+public class PowerCamFormsCollection { }
+
+[Collection("PowerCam forms")]
+public class ProjectTests : IDisposable
+{
+    private readonly string m_strDir = Path.Combine(Path.GetTempPath(), "pctest_" + Path.GetRandomFileName());
+    private int m_nMessages;
+
+    public ProjectTests()
+    {
+        Directory.CreateDirectory(m_strDir);
+        Global.ProjectFolder = "";
+    }
+
+    /// <summary>
+    /// Runs a test on a thread of its own (the forms of a thread other tests used may find its
+    /// message queue ended), answering and counting the message boxes that come up.
+    /// </summary>
+    private void RunWithMessageBoxes(Action test)
+    {
+        Exception exTest = null;
+        System.Threading.Thread th = new System.Threading.Thread(() =>
+        {
+            using (Timer tmr = new Timer())
+            {
+                tmr.Interval = 100;
+                tmr.Tick += (sender, e) =>
+                {
+                    foreach (Form frm in Application.OpenForms)
+                    {
+                        if (frm.GetType().Name == "MessageBoxForm")
+                        {
+                            m_nMessages++;
+                            frm.Close();
+                            break;
+                        }
+                    }
+                };
+                tmr.Start();
+                try
+                {
+                    test();
+                }
+                catch (Exception ex)
+                {
+                    exTest = ex;
+                }
+            }
+        });
+        th.SetApartmentState(System.Threading.ApartmentState.STA);
+        th.Start();
+        th.Join();
+        if (exTest != null)
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exTest).Throw();
+    }
+
+    public void Dispose()
+    {
+        Global.FsDeleteFolder(Global.ProjectFolder);
+        Global.FsDeleteFolder(m_strDir);
+    }
+
+    private static T Field<T>(object o, string strName)
+    {
+        return (T)o.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    [Fact]
+    public void NewProjectCreatedThenOpenedAgain()
+    {
+        string strFile = Path.Combine(m_strDir, "lesson.ecmx");
+        RunWithMessageBoxes(() =>
+        {
+            using (frmNewProject frm = new frmNewProject())
+            {
+                frm.Show();
+                Field<TextBox>(frm, "txtProjectFile").Text = strFile;
+                Field<Button>(frm, "btnNew").PerformClick();
+                Assert.False(frm.Visible);
+            }
+        });
+        string strFirstFolder = Global.ProjectFolder;
+        Assert.True(File.Exists(strFirstFolder + "\\project.fsp"));
+        Assert.True(File.Exists(strFirstFolder + "\\icons\\cursor.gif"));
+
+        Global.ProjectFolder = "";
+        Global.Fsp = new ProjectFsp();
+        bool bOpened = false;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(strFile));
+        Assert.True(bOpened);
+        Global.FsDeleteFolder(strFirstFolder);
+        Assert.NotEqual(strFirstFolder, Global.ProjectFolder);
+        Assert.Equal(Path.GetFullPath(strFile), Global.SingleProjectFile);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
+        Assert.Equal("default", Global.Fsp.Template);
+        Assert.Equal(0, m_nMessages);
+    }
+
+    [Fact]
+    public void MissingProjectRefused()
+    {
+        bool bOpened = true;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(Path.Combine(m_strDir, "none.ecmx")));
+        Assert.False(bOpened);
+        Assert.Equal("", Global.ProjectFolder);
+        Assert.Equal(1, m_nMessages);
+    }
+
+    [Fact]
+    public void OldProjectUpgradedAndOpened()
+    {
+        if (Environment.GetEnvironmentVariable("Temp") == null)
+            Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
+        // A version 9 project folder: project.fsp, index.html and the recording media.fs in the
+        // format the FmtConvert/fsOptimize stand-ins read (stubs/fsfile.h).
+        string strOld = Path.Combine(m_strDir, "old9");
+        Directory.CreateDirectory(strOld);
+        File.WriteAllText(Path.Combine(strOld, "project.fsp"), "<powercam ver=\"9.0.1\"><project><template>bird</template>"
+            + "<photo>photo.gif</photo><maxscreensize>800x600</maxscreensize><realcursor>1</realcursor><cursoryellowbg>0</cursoryellowbg>"
+            + "<cursorclickredborder>0</cursorclickredborder><soundvolume>100</soundvolume><soundbitrate>128</soundbitrate><soundrepeat>1</soundrepeat></project></powercam>");
+        File.WriteAllText(Path.Combine(strOld, "index.html"), "<html></html>");
+        using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(strOld, "media.fs"))))
+        {
+            bw.Write(new byte[] { (byte)'F', (byte)'S', (byte)'S', (byte)'B' });
+            foreach (int n in new[] { 0x0900, 800, 600, 1000, 0, 0, 4, 0, 0 })
+                bw.Write(n);
+            bw.Write(new byte[] { 1, 2, 3, 4 });
+        }
+
+        bool bOpened = false;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(strOld));
+        Assert.True(bOpened);
+        Assert.Equal(1, m_nMessages);   // "Upgrade Complete!"
+        Assert.Equal(Path.GetFullPath(strOld + ".ecmx"), Global.SingleProjectFile);
+        Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
+        Assert.Equal("Fs1.mp4", Global.Fsp.FileList[0].strFsPath);
+        int w = 0, h = 0;
+        Global.Fsp.GetFileHeaderDim(ref w, ref h);
+        Assert.Equal(new[] { 800, 600 }, new[] { w, h });
+        using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+            Assert.Equal(4, za.GetEntry("Fs1.mp4").Length);
+    }
+}
