@@ -19,6 +19,7 @@ public class NoteEditEngineTests
         public void Release(int x, int y, MouseButtons button = MouseButtons.Left) { OnMouseUp(new MouseEventArgs(button, 1, x, y, 0)); }
         public void ClickItem(string name) { ((ToolStripMenuItem)GetType().BaseType.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(this)).PerformClick(); }
         public ContextMenuStrip Menu { get { return mnuContextMenu; } }
+        public void Type(string text) { foreach (char c in text) OnKeyPress(new KeyPressEventArgs(c)); }
     }
 
     private class Host : IProjectOp, IUndoMgr
@@ -61,6 +62,23 @@ public class NoteEditEngineTests
         note.m_clrBKColor = color;
         canvas.m_listNote.Add(note);
         return note;
+    }
+
+    // Job: the text tool draws a text box and the characters typed then go into it.
+    [Fact]
+    public void TypedCharactersGoIntoTheNewTextBox()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            canvas.SetEditMode(BaseEditWndEditMode.Edit_AddNoteText);
+            canvas.Press(160, 120);
+            canvas.Drag(320, 240);
+            canvas.Release(320, 240);
+            canvas.Type("Hi\r!");
+
+            CNoteShape note = Assert.IsAssignableFrom<CNoteShape>(Assert.Single(canvas.m_listNote));
+            Assert.Equal("Hi\n!", note.m_ntNoteText.m_strText);
+        });
     }
 
     // Job: a rectangle tool draws a note with mouse down, move and up.

@@ -54,6 +54,20 @@ namespace NoteEditEngine
             Invalidate();
         }
 
+        /// <summary>
+        /// Typed characters go into the text being edited; the host passes the other keys to
+        /// m_TextEditor.HandleKeyDown.
+        /// </summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (m_TextEditor.IsEditing() && m_TextEditor.HandleAddChar(e.KeyChar))
+            {
+                e.Handled = true;
+                Invalidate();
+            }
+        }
+
         protected void HideTxtEdit()
         {
             IBeamTimer.Enabled = false;
