@@ -58,6 +58,12 @@ namespace NoteEditEngine
         /// Typed characters go into the text being edited; the host passes the other keys to
         /// m_TextEditor.HandleKeyDown.
         /// </summary>
+        protected override bool IsInputChar(char charCode)
+        {
+            // While text is edited every character is input, never a menu mnemonic of the host.
+            return m_TextEditor.IsEditing() || base.IsInputChar(charCode);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
