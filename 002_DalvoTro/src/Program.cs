@@ -54,6 +54,10 @@ namespace DalvoTro
                 }
             }
 
+            // open the log where GetLogFileAfterTime looks, so a next start can send it
+            NoteEditEngine.NoteEditLog.LogFilePath = Path.Combine(Path.GetTempPath(), "DalvoTro_10_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
+            NoteEditEngine.NoteEditLog.LogFileWriter = new StreamWriter(NoteEditEngine.NoteEditLog.LogFilePath, true) { AutoFlush = true };
+
             // save open time
             FsRegistry.SaveSetting(@"tokens\PowerCam", "open_time", DateTime.Now.ToString("yyyyMMddHHmmss"));
 
