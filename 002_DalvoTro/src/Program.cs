@@ -54,10 +54,6 @@ namespace DalvoTro
                 }
             }
 
-            // open the log where GetLogFileAfterTime looks, so a next start can send it
-            NoteEditEngine.NoteEditLog.LogFilePath = Path.Combine(Path.GetTempPath(), "DalvoTro_10_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
-            NoteEditEngine.NoteEditLog.LogFileWriter = new StreamWriter(NoteEditEngine.NoteEditLog.LogFilePath, true) { AutoFlush = true };
-
             // save open time
             FsRegistry.SaveSetting(@"tokens\PowerCam", "open_time", DateTime.Now.ToString("yyyyMMddHHmmss"));
 
@@ -82,6 +78,11 @@ namespace DalvoTro
                 if (!Project.OpenProject(args[0]))
                     return;
             }
+
+            // open the log where GetLogFileAfterTime looks, so a next start can send it;
+            // opened only once a project is open, so a start cancelled before leaves nothing to send
+            NoteEditEngine.NoteEditLog.LogFilePath = Path.Combine(Path.GetTempPath(), "DalvoTro_10_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
+            NoteEditEngine.NoteEditLog.LogFileWriter = new StreamWriter(NoteEditEngine.NoteEditLog.LogFilePath, true) { AutoFlush = true };
 
             // Handlers are attached only after a project is open, so power and logoff events never
             // arrive without one.
