@@ -79,6 +79,11 @@ namespace DalvoTro
                     return;
             }
 
+            // open the log where GetLogFileAfterTime looks, so a next start can send it;
+            // opened only once a project is open, so a start cancelled before leaves nothing to send
+            NoteEditEngine.NoteEditLog.LogFilePath = Path.Combine(Path.GetTempPath(), "DalvoTro_10_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
+            NoteEditEngine.NoteEditLog.LogFileWriter = new StreamWriter(NoteEditEngine.NoteEditLog.LogFilePath, true) { AutoFlush = true };
+
             // Handlers are attached only after a project is open, so power and logoff events never
             // arrive without one.
             Microsoft.Win32.SystemEvents.PowerModeChanged += new Microsoft.Win32.PowerModeChangedEventHandler(Global.SystemEvents_PowerModeChanged);
