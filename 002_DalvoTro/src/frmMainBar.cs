@@ -80,7 +80,9 @@ namespace DalvoTro
             EditNoteWnd.ImgReferencePath = "\\images";
 
             Global.Fsp.GetFileHeaderDim(ref NoteEditUtility.nSlideCanvasWidth, ref NoteEditUtility.nSlideCanvasHeight);
-            EditNoteWnd.SetCurPos(0, 0, Global.Fsp.Duration);
+            // The canvas stands at the project's start; a project with nothing recorded yet has no
+            // end, so its notes keep their own length.
+            EditNoteWnd.SetCurPos(0, 0, Global.Fsp.Duration > 0 ? Global.Fsp.Duration : int.MaxValue);
             LoadNotes(Global.Fsp.XmlDoc, "powercam/project/");
             frmMainBar_Resize(this, EventArgs.Empty);
         }
