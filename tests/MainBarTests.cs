@@ -70,11 +70,11 @@ public class MainBarTests
     {
         WithWindow((frm, canvas) =>
         {
-            string strPng = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N") + ".png");
+            string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "pic.png");
             new Bitmap(40, 30).Save(strPng);
+            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
             PickFile(strPng);
             Click(frm, "mnuImage");
-            File.Delete(strPng);
 
             CNoteImage note = Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote));
             Assert.True(File.Exists(Path.Combine(Global.ProjectFolder, "images", note.m_strFilePath)));
@@ -88,11 +88,10 @@ public class MainBarTests
     {
         WithWindow((frm, canvas) =>
         {
-            string strVideo = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N") + ".mp4");
+            string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "clip.mp4");
             Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=64x48:rate=10 -t 1.5 -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
             PickFile(strVideo);
             Click(frm, "mnuVideo");
-            File.Delete(strVideo);
 
             CNoteVideo note = Assert.IsType<CNoteVideo>(Assert.Single(canvas.m_listNote));
             Assert.Equal(new[] { 64, 48, 1500 }, new[] { note.m_nSrcWidth, note.m_nSrcHeight, note.m_nVideoDuration });
@@ -131,16 +130,17 @@ public class MainBarTests
         WithWindow((frm, canvas) =>
         {
             CNoteObject note = Draw(frm, canvas, "mnuEchelon");
+            TypeOfNoteAni before = note.m_StartAni;
             Answer(dlg =>
             {
-                ((ComboBox)dlg.Controls.Find("AniNameCmb", true)[0]).SelectedIndex = 1;
+                ((ComboBox)dlg.Controls.Find("AniNameCmb", true)[0]).SelectedIndex = 3;
                 ((Button)dlg.Controls.Find("OkBtn", true)[0]).PerformClick();
             });
             Click(frm, "mnuStartAni");
-            Assert.Equal(TypeOfNoteAni.Fade, note.m_StartAni);
+            Assert.Equal(TypeOfNoteAni.Zoom, note.m_StartAni);
 
             Click(frm, "mnuUndo");
-            Assert.Equal(TypeOfNoteAni.NoEffect, Assert.Single(canvas.m_listNote).m_StartAni);
+            Assert.Equal(before, Assert.Single(canvas.m_listNote).m_StartAni);
         });
     }
 
@@ -224,12 +224,14 @@ public class MainBarTests
     }
 
     /// <summary>
-    /// Makes a new project, opens the window on it as Program does, and shows it.
+    /// Makes a new project in a folder of its own, opens the window on it as Program does, and
+    /// shows it.
     /// </summary>
     private static void WithWindow(Action<frmMainBar, BaseEditWnd> test)
     {
-        string strFile = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N") + ".ecmx");
-        Assert.True(Project.NewProject(strFile));
+        string strDir = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(strDir);
+        Assert.True(Project.NewProject(strDir + "/lesson.ecmx"));
         try
         {
             using (frmMainBar frm = new frmMainBar())
@@ -241,7 +243,7 @@ public class MainBarTests
         }
         finally
         {
-            File.Delete(strFile);
+            Directory.Delete(strDir, true);
         }
     }
 
@@ -252,7 +254,10 @@ public class MainBarTests
 
     private static void Click(Form frm, string strItem)
     {
-        ((ToolStripMenuItem)frm.MainMenuStrip.Items.Find(strItem, true).Single()).PerformClick();
+        List<ToolStripMenuItem> items = frm.MainMenuStrip.Items.Cast<ToolStripMenuItem>().ToList();
+        for (int i = 0; i < items.Count; i++)
+            items.AddRange(items[i].DropDownItems.OfType<ToolStripMenuItem>());
+        items.Single(item => item.Name == strItem).PerformClick();
     }
 
     /// <summary>

@@ -274,6 +274,7 @@ namespace DalvoTro
         public bool SelectVideoToImport(ref string strVideoName, ref int nVideoWidth, ref int nVideoHeight, ref int nVideoDuration, ref Bitmap bmpThumb, ref string strOriginalVideoName)
         {
             OpenFileDialog dlg = new OpenFileDialog();
+            dlg.InitialDirectory = Path.GetDirectoryName(Global.SingleProjectFile);
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return false;
             m_player.SetFile(dlg.FileName);
