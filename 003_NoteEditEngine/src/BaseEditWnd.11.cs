@@ -435,8 +435,8 @@ namespace NoteEditEngine
             Invalidate();
             if (NoteObjSwitchLayer != null)
                 NoteObjSwitchLayer(this, new EventArgs());
-            if (NoteOrderChanged != null)
-                NoteOrderChanged(this, new EventArgs());
+            if (OnNoteZOrderChanged != null)
+                OnNoteZOrderChanged(this, new EventArgs());
 
             m_IProject.SetProjectDirty();
         }
@@ -770,7 +770,8 @@ namespace NoteEditEngine
                 strImgDate = m_IProject.GetWorkingPath() + m_strImgReferencePath + "\\" + strImgPath + "(" + count.ToString() + ").png";
                 ++count;
             }
-            bmpSrc.Save(strImgDate, ImageFormat.Png);
+            using (FileStream fs = File.Create(strImgDate))
+                bmpSrc.Save(fs, ImageFormat.Png);
 
             // A copy of the bitmap is kept and the loaded one is disposed. A Bitmap built from a
             // file keeps that file locked until it is disposed.
@@ -811,8 +812,8 @@ namespace NoteEditEngine
 
         protected void FireNoteRemoveEvent()
         {
-            if (NoteObjRemoved != null)
-                NoteObjRemoved(this, new EventArgs());
+            if (OnNoteRemove != null)
+                OnNoteRemove(this, new EventArgs());
         }
     }
 
