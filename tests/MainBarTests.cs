@@ -14,6 +14,11 @@ using NoteEditEngine.Notes;
 using PowerCam;
 using Xunit;
 
+// The window's project (Global) and Mono's forms are shared: these tests run alone.
+[CollectionDefinition("MainBar", DisableParallelization = true)]
+public class MainBarCollection { }
+
+[Collection("MainBar")]
 public class MainBarTests
 {
     // Job: the window opens on the project Program opened, titled with its file, with the notes
