@@ -70,7 +70,6 @@ namespace DalvoTro
             Text = Text + " - " + Global.SingleProjectFile;
 
             try { m_player = new ocxPlayer(); } catch (Exception) { m_player = new PlayerStandIn(); } // no COM player here: the stand-in of stubs/
-            m_player.SetFile(Global.SingleProjectFile);
             CNoteFsPlayer.fsplayer = CNoteTeacher.fsplayer = CNoteVideo.fsplayer = CNoteVideoPlayer.fsplayer = this;
             CNoteFsGrid.m_pIFramePainter = CNoteTeacherGrid.m_pIFramePainter = this;
             BaseEditWnd.m_IProject = CNoteTeacher.m_IProject = this;
@@ -161,6 +160,7 @@ namespace DalvoTro
                     listUsedGuids.Add(xeItem.GetAttribute("themeID"));
             }
 
+            // ThemeEditor.exe lies beside DalvoTro.exe and the PowerCam layer (Global.AppPath).
             string strExe = Path.Combine(Global.AppPath, "ThemeEditor.exe");
             string strArgs = "\"" + Global.SingleProjectFile + "\" \"" + Global.ProjectFolder + "\" from:editor \"" + String.Join(",", listUsedGuids) + "\"";
             // Under Mono the program runs on the runtime.
