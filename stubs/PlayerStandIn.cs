@@ -1,7 +1,8 @@
-// Stands in for the COM player control of PLAYERLib (ocxPlayerClass), which is not registered
-// where DalvoTro runs without it: it knows a file's video size and length (from ffprobe of Debian
-// ffmpeg) and draws a plain frame of that size where the player would draw a frame or a video.
-// It decodes nothing, plays nothing and has no cursor track; what DalvoTro does not call throws.
+// Stands in for PLAYERLib's COM player control (ocxPlayerClass), which cannot be created where it
+// is not registered (under Mono there is no COM at all). It knows a file's video size and length,
+// from ffprobe of Debian ffmpeg, and draws a plain frame of that size where the player draws a
+// frame or a video. It decodes and plays nothing and has no cursor track; what DalvoTro does not
+// call throws.
 using System;
 using System.Diagnostics;
 using System.Drawing;
