@@ -48,23 +48,17 @@ public class MainBarTests
     [Fact]
     public void EachInsertToolDrawsItsNote()
     {
-        var tools = new Dictionary<string, TypeOfNote> {
-            { "Text", TypeOfNote.Text }, { "TextVertical", TypeOfNote.Text }, { "LayoutText", TypeOfNote.Text },
-            { "Line", TypeOfNote.Line }, { "Arrow", TypeOfNote.Line }, { "RightArrow", TypeOfNote.RightArrow },
-            { "DownArrow", TypeOfNote.DownArrow }, { "Rect", TypeOfNote.Rect }, { "RoundedRect", TypeOfNote.RoundedRect },
-            { "Ellipse", TypeOfNote.Ellipse }, { "EllipseArc", TypeOfNote.EllipseArc }, { "Triangle", TypeOfNote.Triangle },
-            { "RightTriangle", TypeOfNote.RightTriangle }, { "Diamond", TypeOfNote.Diamond }, { "Pentagon", TypeOfNote.Pentagon },
-            { "Hexagon", TypeOfNote.Hexagon }, { "Parallelogram", TypeOfNote.Parallelogram }, { "Echelon", TypeOfNote.Echelon },
-            { "RectCallout", TypeOfNote.RectCallout }, { "RoundedRectCallout", TypeOfNote.RoundedRectCallout },
-            { "EllipseCallout", TypeOfNote.EllipseCallout }, { "Bezier", TypeOfNote.Bezier }, { "FreeForm", TypeOfNote.FreeForm },
-            { "Pen", TypeOfNote.Pen }, { "HighLighter", TypeOfNote.HighLighter }, { "Mosaic", TypeOfNote.Mosaic }, { "Grid", TypeOfNote.Grid } };
         WithWindow((frm, canvas) =>
         {
-            foreach (var tool in tools)
+            ToolStripMenuItem insert = (ToolStripMenuItem)frm.MainMenuStrip.Items["mnuInsert"];
+            List<string> tools = insert.DropDownItems.Cast<ToolStripItem>().Select(i => i.Name.Substring(3)).Except(new[] { "Image", "Video" }).ToList();
+            Assert.Equal(27, tools.Count);
+            foreach (string strTool in tools)
             {
-                CNoteObject note = Draw(frm, canvas, "mnu" + tool.Key);
-                Assert.True(note != null && note.m_type == tool.Value, tool.Key + " drew " + (note == null ? "nothing" : note.m_type.ToString()));
-                Assert.Equal(tool.Key == "LayoutText" || tool.Key == "Grid", note.m_bLayoutObj);
+                TypeOfNote expected = strTool.Contains("Text") ? TypeOfNote.Text : strTool == "Arrow" ? TypeOfNote.Line : (TypeOfNote)Enum.Parse(typeof(TypeOfNote), strTool);
+                CNoteObject note = Draw(frm, canvas, "mnu" + strTool);
+                Assert.True(note != null && note.m_type == expected, strTool + " drew " + (note == null ? "nothing" : note.m_type.ToString()));
+                Assert.Equal(strTool == "LayoutText" || strTool == "Grid", note.m_bLayoutObj);
             }
         });
     }
