@@ -163,7 +163,7 @@ namespace DalvoTro
             // ThemeEditor.exe lies beside DalvoTro.exe and the PowerCam layer (Global.AppPath).
             string strExe = Path.Combine(Global.AppPath, "ThemeEditor.exe");
             string strArgs = "\"" + Global.SingleProjectFile + "\" \"" + Global.ProjectFolder + "\" from:editor \"" + String.Join(",", listUsedGuids) + "\"";
-            // Under Mono the program runs on the runtime.
+            // Under Mono a program is started through the mono runtime.
             ProcessStartInfo psi = Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("mono", "\"" + strExe + "\" " + strArgs) : new ProcessStartInfo(strExe, strArgs);
             psi.UseShellExecute = false;
             using (Process proc = Process.Start(psi))
@@ -239,8 +239,11 @@ namespace DalvoTro
             if (note == null)
                 return;
             string strBefore = EditNoteWnd.SaveNoteListBuff();
-            if (new FrmAniSetting(bStartAni, note).ShowDialog(this) != DialogResult.OK)
-                return;
+            using (FrmAniSetting dlg = new FrmAniSetting(bStartAni, note))
+            {
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+            }
             m_stackUndo.Push(strBefore);
             m_stackRedo.Clear();
             EditNoteWnd.Invalidate();
