@@ -49,8 +49,6 @@ namespace DalvoTro
 
         public frmMainBar()
         {
-            BasicUtility.Lang.Init(Global.AppPath + "\\res.xml");
-
             InitializeComponent();
 
             // One Insert item per tool, named after it: Edit_AddNoteRightTriangle is mnuRightTriangle.
