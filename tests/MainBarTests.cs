@@ -63,6 +63,26 @@ public class MainBarTests
         });
     }
 
+    // Job: a new text box takes the characters typed and the editing keys the window passes on.
+    [Fact]
+    public void TextIsTypedAndEditedWithTheKeys()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteShape note = (CNoteShape)Draw(frm, canvas, "mnuText");
+            canvas.Refresh();
+            MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo cmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs('a') });
+            keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs('b') });
+            canvas.Refresh();
+            Message msg = new Message();
+            Assert.True((bool)cmdKey.Invoke(frm, new object[] { msg, Keys.Left }));
+            keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs('X') });
+            Assert.Equal("aXb", note.m_ntNoteText.m_strText);
+        });
+    }
+
     // Job: the picture tool puts the picked picture into the project's images folder.
     [Fact]
     public void PictureToolStoresThePictureInTheProjectImages()

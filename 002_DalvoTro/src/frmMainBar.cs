@@ -97,6 +97,20 @@ namespace DalvoTro
         }
 
         /// <summary>
+        /// An active text edit on the canvas takes keys before any shortcut.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (BaseEditWnd.m_TextEditor.IsEditing() && BaseEditWnd.m_TextEditor.HandleKeyDown(keyData))
+            {
+                EditNoteWnd.ResetIBeamTimer();
+                EditNoteWnd.Invalidate();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        /// <summary>
         /// The working folder was only the open project's; what was not saved is dropped with it.
         /// </summary>
         private void frmMainBar_FormClosed(object sender, FormClosedEventArgs e)

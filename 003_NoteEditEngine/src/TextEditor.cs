@@ -1067,11 +1067,11 @@ namespace NoteEditEngine
                             // In horizontal text, Up and Down move between lines and Left and
                             // Right move by character. Vertical text swaps the two roles: Right
                             // moves to the previous column and Left to the next.
-                            MoveSelectionPrevLine(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionPrevLine(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         else
                         {
-                            MoveSelectionPrev(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionPrev(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         return (true);
                     }
@@ -1081,11 +1081,11 @@ namespace NoteEditEngine
                     {
                         if (!IsVertical())
                         {
-                            MoveSelectionNextLine(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionNextLine(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         else
                         {
-                            MoveSelectionNext(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionNext(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         return (true);
                     }
@@ -1094,11 +1094,11 @@ namespace NoteEditEngine
                     {
                         if (!IsVertical())
                         {
-                            MoveSelectionNext(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionNext(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         else
                         {
-                            MoveSelectionPrevLine(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionPrevLine(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
 
                         return (true);
@@ -1108,11 +1108,11 @@ namespace NoteEditEngine
                     {
                         if (!IsVertical())
                         {
-                            MoveSelectionPrev(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionPrev(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         else
                         {
-                            MoveSelectionNextLine(((keys & Keys.Shift) == Keys.NoName) ? false : true);
+                            MoveSelectionNextLine(((keys & Keys.Shift) == Keys.None) ? false : true);
                         }
                         return (true);
                     }
@@ -1157,7 +1157,7 @@ namespace NoteEditEngine
                         {
                             List<Region> rgnList = MeasureCharacterRanges(g);
 
-                            if ((keys & Keys.Shift) != Keys.NoName)
+                            if ((keys & Keys.Shift) != Keys.None)
                             {
                                 // With the caret after the end of a wrapped line, its index
                                 // belongs to the next visual line, so the search starts one
@@ -1196,7 +1196,7 @@ namespace NoteEditEngine
                         {
                             List<Region> rgnList = MeasureCharacterRanges(g);
 
-                            if ((keys & Keys.Shift) != Keys.NoName)
+                            if ((keys & Keys.Shift) != Keys.None)
                             {
                                 if (m_bFromPrevCharEnd)
                                 {
