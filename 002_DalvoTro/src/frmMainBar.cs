@@ -180,7 +180,12 @@ namespace DalvoTro
             psi.UseShellExecute = false;
             using (Process proc = Process.Start(psi))
             {
-                proc.WaitForExit();
+                // The window takes no input while it waits, but goes on drawing, and its menu lets go
+                // of the mouse, so that the theme editor can be used.
+                Enabled = false;
+                while (!proc.WaitForExit(100))
+                    Application.DoEvents();
+                Enabled = true;
             }
 
             string strTempFolder = Global.GenerateFileName(Path.GetTempPath(), "_fsThemeReload_", "");
