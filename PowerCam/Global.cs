@@ -18,10 +18,10 @@ namespace PowerCam
     public static class Global
     {
         /// <summary>
-        /// Folder of the running assembly; the data files (res.xml, default.fsp, template,
+        /// Folder of the installed application; the data files (res.xml, default.fsp, template,
         /// encfiles, Editor) lie beside it.
         /// </summary>
-        public static string AppPath = Path.GetDirectoryName(typeof(Global).Assembly.Location);
+        public static string AppPath = BasicUtility.FSUtility.AppFolder;
 
         /// <summary>
         /// "" for DalvoTro, "fseditor" for the theme editor.
@@ -440,7 +440,11 @@ namespace PowerCam
             FsRegistry.SaveSetting(@"tokens\PowerCam", "open_time", "");
         }
 
-        private static void SaveOpenProject()
+        /// <summary>
+        /// Writes the open project's project.fsp and packs it, with the rest of the working
+        /// folder's extend data, into the project file.
+        /// </summary>
+        public static void SaveOpenProject()
         {
             if (ProjectFolder == "" || SingleProjectFile == "" || !File.Exists(ProjectFolder + "\\project.fsp"))
                 return;

@@ -145,15 +145,7 @@ namespace DalvoTro
             if (xeProject["objects"] != null)
                 xeProject.RemoveChild(xeProject["objects"]);
             xeProject.AppendChild(Global.Fsp.XmlDoc.ImportNode(xdNotes.DocumentElement, true));
-            Global.Fsp.Save("");
-
-            FsApi.SetExtendDataInProject(Global.SingleProjectFile,
-            Global.ProjectFolder + "\\project.fsp",
-            Global.ProjectFolder + "\\icons\\cursor.gif",
-            Global.ProjectFolder + "\\" + Global.Fsp.PhotoFile,
-            Global.ProjectFolder + "\\inteIndex.txt",
-            Global.ProjectFolder + "\\BGM.fsa",
-            Global.ProjectFolder + "\\images");
+            Global.SaveOpenProject();
         }
 
         /// <summary>
