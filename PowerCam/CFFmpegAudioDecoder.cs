@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Text.RegularExpressions;
 
 namespace PowerCam
@@ -19,6 +20,9 @@ namespace PowerCam
         {
             m_dDuration = 0;
             m_dDone = 0;
+            // ffmpeg, another program, gets the paths with the OS's separator.
+            strSrc = strSrc.Replace('\\', Path.DirectorySeparatorChar);
+            strDst = strDst.Replace('\\', Path.DirectorySeparatorChar);
             ProcessStartInfo psi = new ProcessStartInfo("ffmpeg", "-nostdin -y -i \"" + strSrc + "\" \"" + strDst + "\"");
             psi.UseShellExecute = false;
             psi.CreateNoWindow = true;

@@ -242,32 +242,51 @@ public class ProjectTests : IDisposable
         Assert.Equal(1, m_nMessages);
     }
 
-    [Fact]
-    public void OldProjectUpgradedAndOpened()
+    /// <summary>
+    /// Writes a recording in the format the FmtConvert/fsOptimize stand-ins read (stubs/fsfile.h),
+    /// holding the given media.
+    /// </summary>
+    private static void WriteRecording(string strFile, byte[] media)
+    {
+        using (BinaryWriter bw = new BinaryWriter(File.Create(strFile)))
+        {
+            bw.Write(new byte[] { (byte)'F', (byte)'S', (byte)'S', (byte)'B' });
+            foreach (int n in new[] { 0x0900, 800, 600, 1000, 0, 0, media.Length, 0, 0 })
+                bw.Write(n);
+            bw.Write(media);
+        }
+    }
+
+    /// <summary>
+    /// Makes a version 9 project folder (project.fsp, index.html, the recording media.fs and, when
+    /// music is given, the music recording BGM.fsa) and opens it, which upgrades it.
+    /// </summary>
+    private void OpenVersion9Folder(byte[] music)
     {
         if (Environment.GetEnvironmentVariable("Temp") == null)
             Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
-        // A version 9 project folder: project.fsp, index.html and the recording media.fs in the
-        // format the FmtConvert/fsOptimize stand-ins read (stubs/fsfile.h).
         string strOld = Path.Combine(m_strDir, "old9");
         Directory.CreateDirectory(strOld);
         File.WriteAllText(Path.Combine(strOld, "project.fsp"), "<powercam ver=\"9.0.1\"><project><template>bird</template>"
             + "<photo>photo.gif</photo><maxscreensize>800x600</maxscreensize><realcursor>1</realcursor><cursoryellowbg>0</cursoryellowbg>"
-            + "<cursorclickredborder>0</cursorclickredborder><soundvolume>100</soundvolume><soundbitrate>128</soundbitrate><soundrepeat>1</soundrepeat></project></powercam>");
+            + "<cursorclickredborder>0</cursorclickredborder><soundfile>" + (music == null ? "" : "BGM.wav") + "</soundfile><soundvolume>100</soundvolume>"
+            + "<soundbitrate>128</soundbitrate><soundrepeat>1</soundrepeat></project></powercam>");
         File.WriteAllText(Path.Combine(strOld, "index.html"), "<html></html>");
-        using (BinaryWriter bw = new BinaryWriter(File.Create(Path.Combine(strOld, "media.fs"))))
-        {
-            bw.Write(new byte[] { (byte)'F', (byte)'S', (byte)'S', (byte)'B' });
-            foreach (int n in new[] { 0x0900, 800, 600, 1000, 0, 0, 4, 0, 0 })
-                bw.Write(n);
-            bw.Write(new byte[] { 1, 2, 3, 4 });
-        }
+        WriteRecording(Path.Combine(strOld, "media.fs"), new byte[] { 1, 2, 3, 4 });
+        if (music != null)
+            WriteRecording(Path.Combine(strOld, "BGM.fsa"), music);
 
         bool bOpened = false;
         RunWithMessageBoxes(() => bOpened = Project.OpenProject(strOld));
         Assert.True(bOpened);
         Assert.Equal(1, m_nMessages);   // "Upgrade Complete!"
         Assert.Equal(Path.GetFullPath(strOld + ".ecmx"), Global.SingleProjectFile);
+    }
+
+    [Fact]
+    public void OldProjectUpgradedAndOpened()
+    {
+        OpenVersion9Folder(null);
         Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
         Assert.Equal("Fs1.mp4", Global.Fsp.FileList[0].strFsPath);
         int w = 0, h = 0;
@@ -275,5 +294,28 @@ public class ProjectTests : IDisposable
         Assert.Equal(new[] { 800, 600 }, new[] { w, h });
         using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
             Assert.Equal(4, za.GetEntry("Fs1.mp4").Length);
+    }
+
+    [Fact]
+    public void OldProjectMusicConvertedToMp3()
+    {
+        // The music recording BGM.fsa holds a second of 8 kHz 8-bit mono silence as a WAV file.
+        MemoryStream msWav = new MemoryStream();
+        using (BinaryWriter bw = new BinaryWriter(msWav))
+        {
+            bw.Write("RIFF".ToCharArray());
+            bw.Write(36 + 8000);
+            bw.Write("WAVEfmt ".ToCharArray());
+            foreach (int n in new[] { 16, 0x10001, 8000, 8000, 0x80001 })
+                bw.Write(n);
+            bw.Write("data".ToCharArray());
+            bw.Write(8000);
+            for (int i = 0; i < 8000; i++)
+                bw.Write((byte)128);
+        }
+        OpenVersion9Folder(msWav.ToArray());
+        Assert.Equal("BGM.mp3", Global.Fsp.SoundFile);
+        using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+            Assert.True(za.GetEntry("BGM.mp3").Length > 0);
     }
 }
