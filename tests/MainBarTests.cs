@@ -184,6 +184,50 @@ public class MainBarTests
         });
     }
 
+    // Job: Crop on the selected picture: its right handle dragged to the middle and Crop chosen
+    // again keep its left half, drawn and saved; undo gives back the whole picture.
+    [Fact]
+    public void CropKeepsTheLeftHalfOfThePicture()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "halves.png");
+            using (Bitmap bmp = new Bitmap(400, 300))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.Blue);
+                g.FillRectangle(Brushes.Red, 0, 0, 200, 300);
+                bmp.Save(strPng);
+            }
+            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
+            PickFile(strPng);
+            Click(frm, "mnuImage");
+            CNoteImage note = Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote));
+            canvas.Refresh();
+
+            float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
+            int y = (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale);
+            Click(frm, "mnuCrop");
+            Mouse(canvas, "OnMouseDown", (int)(note.m_rcRect.right * fScale), y, MouseButtons.Left);
+            Mouse(canvas, "OnMouseMove", (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y, MouseButtons.Left);
+            Mouse(canvas, "OnMouseUp", (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y, MouseButtons.Left);
+            Click(frm, "mnuCrop");
+
+            Assert.Equal(new RectangleF(0, 0, 200, 300), note.GetSavedCrop(0));
+            canvas.UnSelectAll();
+            using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
+            {
+                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right * 3) / 4 * fScale), y).ToArgb());
+            }
+            Click(frm, "mnuSave");
+            Assert.Equal("200", ((XmlElement)Global.Fsp.XmlDoc.SelectSingleNode("powercam/project/objects/object")).GetAttribute("cropWidth"));
+
+            Click(frm, "mnuUndo");
+            Assert.Equal(new RectangleF(0, 0, 400, 300), ((CNoteImage)Assert.Single(canvas.m_listNote)).GetSavedCrop(0));
+        });
+    }
+
     // Job: "edit themes" runs ThemeEditor on the project with this working folder and the themes
     // in use, waits for it, and takes back the themes and images it saved into the project file.
     [Fact]

@@ -28,6 +28,7 @@ namespace DalvoTro
             this.mnuStartAni = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuEndAni = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuMediaEditMode = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCrop = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuInsert = new System.Windows.Forms.ToolStripMenuItem();
             this.EditNoteWnd = new NoteEditEngine.BaseEditWnd();
             this.MainMenu.SuspendLayout();
@@ -78,6 +79,7 @@ namespace DalvoTro
             this.mnuRedo,
             this.mnuStartAni,
             this.mnuEndAni,
+            this.mnuCrop,
             this.mnuMediaEditMode});
             this.mnuEdit.Name = "mnuEdit";
             this.mnuEdit.Text = "&Edit";
@@ -108,6 +110,12 @@ namespace DalvoTro
             this.mnuEndAni.Text = "E&xit animation...";
             this.mnuEndAni.Click += new System.EventHandler(this.mnuEndAni_Click);
             // 
+            // mnuCrop
+            // 
+            this.mnuCrop.Name = "mnuCrop";
+            this.mnuCrop.Text = "&Crop";
+            this.mnuCrop.Click += new System.EventHandler(this.mnuCrop_Click);
+            // 
             // mnuMediaEditMode
             // 
             this.mnuMediaEditMode.CheckOnClick = true;
@@ -124,6 +132,7 @@ namespace DalvoTro
             this.EditNoteWnd.Location = new System.Drawing.Point(0, 24);
             this.EditNoteWnd.Name = "EditNoteWnd";
             this.EditNoteWnd.Size = new System.Drawing.Size(1024, 640);
+            this.EditNoteWnd.OnCroppingClickNone += new System.EventHandler(this.mnuCrop_Click);
             // 
             // frmMainBar
             // 
@@ -155,6 +164,7 @@ namespace DalvoTro
         private System.Windows.Forms.ToolStripMenuItem mnuRedo;
         private System.Windows.Forms.ToolStripMenuItem mnuStartAni;
         private System.Windows.Forms.ToolStripMenuItem mnuEndAni;
+        private System.Windows.Forms.ToolStripMenuItem mnuCrop;
         private System.Windows.Forms.ToolStripMenuItem mnuMediaEditMode;
         private System.Windows.Forms.ToolStripMenuItem mnuInsert;
         private NoteEditEngine.BaseEditWnd EditNoteWnd;

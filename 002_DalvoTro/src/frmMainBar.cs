@@ -139,6 +139,7 @@ namespace DalvoTro
         /// </summary>
         private void mnuSave_Click(object sender, EventArgs e)
         {
+            EndCrop();
             XmlDocument xdNotes = new XmlDocument();
             xdNotes.LoadXml(EditNoteWnd.SaveNoteListBuff());
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
@@ -221,6 +222,7 @@ namespace DalvoTro
         /// </summary>
         private void RestoreNotes(Stack<string> stackFrom, Stack<string> stackTo)
         {
+            EndCrop();
             if (stackFrom.Count == 0)
                 return;
             stackTo.Push(EditNoteWnd.SaveNoteListBuff());
@@ -255,6 +257,44 @@ namespace DalvoTro
             }
             m_stackUndo.Push(strBefore);
             m_stackRedo.Clear();
+            EditNoteWnd.Invalidate();
+        }
+
+        /// <summary>
+        /// On the selected picture or video note the crop starts: the canvas shows the whole source
+        /// dimmed around the crop, whose handles are dragged. Crop again, or a click beside the
+        /// handles, ends it and keeps the crop; undo gives back the one before.
+        /// </summary>
+        private void mnuCrop_Click(object sender, EventArgs e)
+        {
+            if (mnuCrop.Checked)
+            {
+                EndCrop();
+                return;
+            }
+            ICroppable note = EditNoteWnd.GetSelectedNote() as ICroppable;
+            if (note == null)
+                return;
+            CheckInUndo((int)UndoType.NoteAdjust);
+            Size sizePreview = EditNoteWnd.GetSizePreview();
+            Size sizeSrc = EditNoteWnd.GetSizeSrc();
+            note.InitialCrop(EditNoteWnd.GetCurrentPosition(), (float)sizePreview.Width / sizeSrc.Width, (float)sizePreview.Height / sizeSrc.Height);
+            BaseEditWnd.m_DrawMode = NoteDrawMode.Draw_CropImage;
+            mnuCrop.Checked = true;
+            EditNoteWnd.Invalidate();
+        }
+
+        /// <summary>
+        /// A running crop ends with the crop its handles set (before undo and save, which take the
+        /// notes as they are).
+        /// </summary>
+        private void EndCrop()
+        {
+            if (!mnuCrop.Checked)
+                return;
+            ((ICroppable)EditNoteWnd.GetSelectedNote()).EndCrop(EditNoteWnd.GetCurrentPosition());
+            BaseEditWnd.m_DrawMode = NoteDrawMode.Draw_Normal;
+            mnuCrop.Checked = false;
             EditNoteWnd.Invalidate();
         }
 

@@ -152,19 +152,12 @@ namespace NoteEditEngine.Notes
                             colorMatrix.Matrix33 = (float)m_nAlpha / 255;
                             attributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
-                            PointF[] ptsImage = new PointF[3];
-                            ptsImage[0].X = 0;
-                            ptsImage[0].Y = 0;
-                            ptsImage[1] = ptsImage[0];
-                            ptsImage[2] = ptsImage[0];
-
-                            // Three points give the destination's top-left, top-right and
-                            // bottom-left corners, scaling the crop region to the whole cache.
-                            ptsImage[1].X = ptsImage[0].X + m_bmpCache.Width;
-                            ptsImage[2].Y = ptsImage[2].Y + m_bmpCache.Height;
-                            //zoom
+                            // The crop region is scaled to the whole cache (the form with a
+                            // destination rectangle: Mono's GDI+ ignores the source rectangle of
+                            // the three-point form).
                             m_rcCacheCrop = m_rcCrop;
-                            g1.DrawImage(m_bmpSrc, ptsImage, m_rcCacheCrop, GraphicsUnit.Pixel, attributes);
+                            g1.DrawImage(m_bmpSrc, new Rectangle(0, 0, m_bmpCache.Width, m_bmpCache.Height),
+                                m_rcCacheCrop.X, m_rcCacheCrop.Y, m_rcCacheCrop.Width, m_rcCacheCrop.Height, GraphicsUnit.Pixel, attributes);
                             m_nCacheAlpha = m_nAlpha;
                         }
 
