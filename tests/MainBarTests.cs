@@ -170,16 +170,11 @@ public class MainBarTests
         WithWindow((frm, canvas) =>
         {
             CNoteObject note = Draw(frm, canvas, "mnuRect");
-            ContextMenuStrip menu = (ContextMenuStrip)typeof(BaseEditWnd).GetField("mnuContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas);
             foreach (bool bMedia in new[] { false, true })
             {
                 if (bMedia)
                     Click(frm, "mnuMediaEditMode");
-                Mouse(canvas, "OnMouseDown", 150, 130, MouseButtons.Right);
-                Mouse(canvas, "OnMouseUp", 150, 130, MouseButtons.Right);
-                Assert.True(menu.Visible);
-                Assert.Equal(bMedia, menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "TeacherVideoHideItem").Available);
-                menu.Close();
+                Assert.Equal(bMedia, NoteMenuItem(canvas, 150, 130, "TeacherVideoHideItem").Available);
             }
         });
     }
@@ -226,6 +221,50 @@ public class MainBarTests
             Click(frm, "mnuUndo");
             Assert.Equal(new RectangleF(0, 0, 400, 300), ((CNoteImage)Assert.Single(canvas.m_listNote)).GetSavedCrop(0));
         });
+    }
+
+    // Job: in media edit mode "Video object" moves the project's main-role recording among the
+    // ordinary notes, and undo makes it the main role again.
+    [Fact]
+    public void VideoObjectMovesTheMainRoleRecordingAmongTheNotes()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            Click(frm, "mnuMediaEditMode");
+            ToolStripItem item = NoteMenuItem(canvas, 150, 130, "VideoObjectItem");
+            Assert.True(item.Available);
+            item.PerformClick();
+            Assert.IsType<CNoteFsPlayer>(Assert.Single(canvas.m_listNote));
+            Assert.Empty(canvas.m_listMainRole);
+            Assert.Contains("MainRole=\"False\"", canvas.SaveNoteListBuff());
+
+            Click(frm, "mnuUndo");
+            Assert.IsType<CNoteFsPlayer>(Assert.Single(canvas.m_listMainRole));
+            Assert.Empty(canvas.m_listNote);
+        }, "<object type=\"11\" MainRole=\"True\" start=\"0\" end=\"60000\" left=\"0\" top=\"0\" width=\"1280\" height=\"720\" status=\"0\" srcWidth=\"1280\" srcHeight=\"720\""
+            + " startani=\"0\" endani=\"0\" startanidur=\"0\" endanidur=\"0\" startanioption=\"0\" endanioption=\"0\" />");
+    }
+
+    // Job: in media edit mode "Zoom Video" on a teacher note makes its key at the current position
+    // an interpolation point, saved with its positions, and a second click switches it back.
+    [Fact]
+    public void ZoomVideoSwitchesTheKeyAtTheCurrentPosition()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            Click(frm, "mnuMediaEditMode");
+            foreach (TypeOfNoteAni ani in new[] { TypeOfNoteAni.Interpolation, TypeOfNoteAni.AutoMultiPosEffect })
+            {
+                ToolStripItem item = NoteMenuItem(canvas, 200, 170, "VideoZoomItem");
+                Assert.True(item.Available);
+                item.PerformClick();
+                XmlDocument xd = new XmlDocument();
+                xd.LoadXml(canvas.SaveNoteListBuff());
+                Assert.Equal(((int)ani).ToString(), ((XmlElement)xd.SelectSingleNode("//object/posinfo[@time='0']")).GetAttribute("StartAni"));
+            }
+        }, "<object type=\"10\" start=\"0\" end=\"60000\" left=\"100\" top=\"100\" width=\"320\" height=\"240\" status=\"0\" srcWidth=\"320\" srcHeight=\"240\""
+            + " startani=\"0\" endani=\"0\" startanidur=\"0\" endanidur=\"0\" startanioption=\"0\" endanioption=\"0\">"
+            + "<posinfo left=\"100\" top=\"100\" right=\"420\" bottom=\"340\" status=\"0\" time=\"0\" /></object>");
     }
 
     // Job: "edit themes" runs ThemeEditor on the project with this working folder and the themes
@@ -287,14 +326,17 @@ public class MainBarTests
     }
 
     /// <summary>
-    /// Makes a new project in a folder of its own, opens the window on it as Program does, and
-    /// shows it.
+    /// Makes a new project in a folder of its own, whose project.fsp holds the objects given,
+    /// opens the window on it as Program does, and shows it.
     /// </summary>
-    private static void WithWindow(Action<frmMainBar, BaseEditWnd> test)
+    private static void WithWindow(Action<frmMainBar, BaseEditWnd> test, string strObjects = "")
     {
         string strDir = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strDir);
         Assert.True(Project.NewProject(strDir + "/lesson.ecmx"));
+        XmlDocumentFragment xfObjects = Global.Fsp.XmlDoc.CreateDocumentFragment();
+        xfObjects.InnerXml = "<objects>" + strObjects + "</objects>";
+        Global.Fsp.XmlDoc.DocumentElement["project"].AppendChild(xfObjects);
         try
         {
             using (frmMainBar frm = new frmMainBar())
@@ -334,6 +376,19 @@ public class MainBarTests
         Mouse(canvas, "OnMouseMove", 200, 160, MouseButtons.Left);
         Mouse(canvas, "OnMouseUp", 200, 160, MouseButtons.Left);
         return note;
+    }
+
+    /// <summary>
+    /// The item of the canvas's menu as a right click there shows it.
+    /// </summary>
+    private static ToolStripItem NoteMenuItem(BaseEditWnd canvas, int x, int y, string strItem)
+    {
+        ContextMenuStrip menu = (ContextMenuStrip)typeof(BaseEditWnd).GetField("mnuContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas);
+        Mouse(canvas, "OnMouseDown", x, y, MouseButtons.Right);
+        Mouse(canvas, "OnMouseUp", x, y, MouseButtons.Right);
+        Assert.True(menu.Visible);
+        menu.Close();
+        return menu.Items.Cast<ToolStripItem>().Single(i => i.Name == strItem);
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)

@@ -30,7 +30,7 @@ namespace DalvoTro
             this.mnuMediaEditMode = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCrop = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuInsert = new System.Windows.Forms.ToolStripMenuItem();
-            this.EditNoteWnd = new NoteEditEngine.BaseEditWnd();
+            this.EditNoteWnd = new DalvoTro.DalvoTroNoteEditWnd();
             this.MainMenu.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -167,6 +167,6 @@ namespace DalvoTro
         private System.Windows.Forms.ToolStripMenuItem mnuCrop;
         private System.Windows.Forms.ToolStripMenuItem mnuMediaEditMode;
         private System.Windows.Forms.ToolStripMenuItem mnuInsert;
-        private NoteEditEngine.BaseEditWnd EditNoteWnd;
+        private DalvoTro.DalvoTroNoteEditWnd EditNoteWnd;
     }
 }
