@@ -83,6 +83,34 @@ public class MainBarTests
         });
     }
 
+    // Job: a click into the text of a text box puts the caret there, the letters typed go in at
+    // it, and Down, Home, Up and End move it.
+    [Fact]
+    public void ClickIntoTheTextPutsTheCaretThere()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteShape note = (CNoteShape)Draw(frm, canvas, "mnuText");
+            MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo cmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            Action<string> type = s => { foreach (char c in s) keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs(c) }); };
+            type("Hello\rWorld");
+            Mouse(canvas, "OnMouseDown", 600, 400, MouseButtons.Left);
+            Mouse(canvas, "OnMouseUp", 600, 400, MouseButtons.Left);
+
+            // The click falls between H and e; each key's initial is typed where it put the caret.
+            Mouse(canvas, "OnMouseDown", 115, 114, MouseButtons.Left);
+            Mouse(canvas, "OnMouseUp", 115, 114, MouseButtons.Left);
+            type("1");
+            foreach (Keys key in new[] { Keys.Down, Keys.Home, Keys.Up, Keys.End })
+            {
+                Assert.True((bool)cmdKey.Invoke(frm, new object[] { new Message(), key }));
+                type(key.ToString().Substring(0, 1));
+            }
+            Assert.Equal("HU1elloE\nHWoDrld", note.m_ntNoteText.m_strText);
+        });
+    }
+
     // Job: the picture tool puts the picked picture into the project's images folder.
     [Fact]
     public void PictureToolStoresThePictureInTheProjectImages()

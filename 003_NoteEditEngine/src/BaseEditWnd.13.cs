@@ -51,7 +51,9 @@ namespace NoteEditEngine
             // The caret blinks while the editor is open.
             m_TextEditor.m_bDrawIBream = true;
             IBeamTimer.Enabled = true;
-            Invalidate();
+            // Painted at once: the paint hands the editor the font and layout of the text, which a
+            // press on the text measures right after.
+            Refresh();
         }
 
         /// <summary>

@@ -87,9 +87,17 @@ namespace NoteEditEngine
             m_SelEnd = m_SelBegin;
         }
 
+		/// <summary>
+		/// Takes the font, layout and format the owning shape has just drawn its text with. The shape
+		/// disposes its font when the paint ends, so the editor measures with a copy of its own.
+		/// </summary>
 		public	void InitTextInfo(Font font, RectangleF rcLayout, StringFormat sfFormat)
 		{
-            m_Font = font;
+            if (m_Font != null)
+            {
+                m_Font.Dispose();
+            }
+            m_Font = (Font)font.Clone();
 			m_rcLayout = rcLayout;
 			m_sfFormat = sfFormat;
 		}
