@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -110,6 +111,54 @@ public class MainBarTests
             Assert.Equal("HU1elloE\nHWoDrld", note.m_ntNoteText.m_strText);
         });
     }
+
+    // Job: Ctrl+Down, pressed on the X keyboard, moves the selected note down by one pixel.
+    [Fact]
+    public void CtrlDownMovesTheSelectedNoteByOnePixel()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteObject note = Draw(frm, canvas, "mnuRect");
+            Area before = note.m_rcRect;
+            // A menu another test closed by code keeps Mono's keyboard capture (a user's click or
+            // Escape would have dismissed it), and the loop would hand it the keys.
+            typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            IntPtr display = XOpenDisplay(null);
+            uint[] keys = { XKeysymToKeycode(display, (IntPtr)0xffe3), XKeysymToKeycode(display, (IntPtr)0xff54) };   // Control_L, Down
+            // The keys go through the window's own message loop; they are let go and the window
+            // closed once the note moved, or after a second.
+            int nTicks = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20, Enabled = true };
+            timer.Tick += (s, e) =>
+            {
+                if (nTicks++ == 0)
+                {
+                    XSetInputFocus(display, frm.Handle, 2, IntPtr.Zero);   // RevertToParent, CurrentTime
+                    canvas.Focus();
+                    foreach (uint key in keys)
+                        XTestFakeKeyEvent(display, key, true, IntPtr.Zero);
+                    XFlush(display);
+                }
+                else if (note.m_rcRect.top != before.top || nTicks > 50)
+                {
+                    timer.Stop();
+                    foreach (uint key in keys.Reverse())
+                        XTestFakeKeyEvent(display, key, false, IntPtr.Zero);
+                    XCloseDisplay(display);
+                    frm.Close();
+                }
+            };
+            Application.Run(frm);
+            Assert.Equal(new Area(before.left, before.top + 1, before.right, before.bottom + 1), note.m_rcRect);
+        });
+    }
+
+    [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string strName);
+    [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+    [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
+    [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int nRevertTo, IntPtr time);
+    [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+    [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool bPress, IntPtr delay);
 
     // Job: the picture tool puts the picked picture into the project's images folder.
     [Fact]

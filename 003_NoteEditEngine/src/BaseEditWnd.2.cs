@@ -614,11 +614,11 @@ namespace NoteEditEngine {
 
 		#region BaseEditWnd Events (override)
 		/// <summary>
-		/// Arrow keys are claimed as input so they reach KeyDown for nudging instead of moving
-		/// focus.
+		/// Arrow keys, also with Ctrl or Alt for the 1-pixel nudge, are claimed as input so they
+		/// reach KeyDown for nudging instead of moving focus.
 		/// </summary>
 		protected override bool IsInputKey(Keys keyData) {
-			switch (keyData) {
+			switch (keyData & Keys.KeyCode) {
 				case Keys.Up:
 				case Keys.Down:
 				case Keys.Left:
