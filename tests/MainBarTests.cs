@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -82,6 +83,82 @@ public class MainBarTests
             Assert.Equal("aXb", note.m_ntNoteText.m_strText);
         });
     }
+
+    // Job: a click into the text of a text box puts the caret there, the letters typed go in at
+    // it, and Down, Home, Up and End move it.
+    [Fact]
+    public void ClickIntoTheTextPutsTheCaretThere()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteShape note = (CNoteShape)Draw(frm, canvas, "mnuText");
+            MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo cmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+            Action<string> type = s => { foreach (char c in s) keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs(c) }); };
+            type("Hello\rWorld");
+            Mouse(canvas, "OnMouseDown", 600, 400, MouseButtons.Left);
+            Mouse(canvas, "OnMouseUp", 600, 400, MouseButtons.Left);
+
+            // The click falls between H and e; each key's initial is typed where it put the caret.
+            Mouse(canvas, "OnMouseDown", 115, 114, MouseButtons.Left);
+            Mouse(canvas, "OnMouseUp", 115, 114, MouseButtons.Left);
+            type("1");
+            foreach (Keys key in new[] { Keys.Down, Keys.Home, Keys.Up, Keys.End })
+            {
+                Assert.True((bool)cmdKey.Invoke(frm, new object[] { new Message(), key }));
+                type(key.ToString().Substring(0, 1));
+            }
+            Assert.Equal("HU1elloE\nHWoDrld", note.m_ntNoteText.m_strText);
+        });
+    }
+
+    // Job: Ctrl+Down, pressed on the X keyboard, moves the selected note down by one pixel.
+    [Fact]
+    public void CtrlDownMovesTheSelectedNoteByOnePixel()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteObject note = Draw(frm, canvas, "mnuRect");
+            Area before = note.m_rcRect;
+            // A menu another test closed by code keeps Mono's keyboard capture (a user's click or
+            // Escape would have dismissed it), and the loop would hand it the keys.
+            typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            IntPtr display = XOpenDisplay(null);
+            uint[] keys = { XKeysymToKeycode(display, (IntPtr)0xffe3), XKeysymToKeycode(display, (IntPtr)0xff54) };   // Control_L, Down
+            // The keys go through the window's own message loop; they are let go and the window
+            // closed once the note moved, or after a second.
+            int nTicks = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20, Enabled = true };
+            timer.Tick += (s, e) =>
+            {
+                if (nTicks++ == 0)
+                {
+                    XSetInputFocus(display, frm.Handle, 2, IntPtr.Zero);   // RevertToParent, CurrentTime
+                    canvas.Focus();
+                    foreach (uint key in keys)
+                        XTestFakeKeyEvent(display, key, true, IntPtr.Zero);
+                    XFlush(display);
+                }
+                else if (note.m_rcRect.top != before.top || nTicks > 50)
+                {
+                    timer.Stop();
+                    foreach (uint key in keys.Reverse())
+                        XTestFakeKeyEvent(display, key, false, IntPtr.Zero);
+                    XCloseDisplay(display);
+                    frm.Close();
+                }
+            };
+            Application.Run(frm);
+            Assert.Equal(new Area(before.left, before.top + 1, before.right, before.bottom + 1), note.m_rcRect);
+        });
+    }
+
+    [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string strName);
+    [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+    [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
+    [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int nRevertTo, IntPtr time);
+    [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+    [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool bPress, IntPtr delay);
 
     // Job: the picture tool puts the picked picture into the project's images folder.
     [Fact]
