@@ -9,8 +9,8 @@ namespace PowerCam
     /// <summary>
     /// The project file (.ecmx) and the recording inside it. The project file is a zip
     /// container: the recording and its media beside the extend data (project.fsp, cursor.gif,
-    /// the photo, inteIndex.txt, BGM.fsa, images/), which a project opens into its working
-    /// folder and writes back on save. The recording's own format is known only to the native
+    /// the photo, inteIndex.txt, BGM.fsa, images/) and the videos of its notes (video/), which a
+    /// project opens into its working folder and writes back on save. The recording's own format is known only to the native
     /// FmtConvert.dll: those calls hand on to it.
     /// </summary>
     public static class FsApi
@@ -30,6 +30,7 @@ namespace PowerCam
         private const string ENTRY_INDEX = "inteIndex.txt";
         private const string ENTRY_BGM = "BGM.fsa";
         private const string ENTRY_IMAGES = "images/";
+        private const string ENTRY_VIDEO = "video/";
 
         /// <summary>
         /// Size of the recorded screen from the recording's header.
@@ -62,10 +63,11 @@ namespace PowerCam
 
         /// <summary>
         /// Takes the extend data out of the project file into the given files and folder; parts
-        /// the project does not have are left out. -1 when the file is no project file.
+        /// the project does not have are left out; the videos only when a folder is given for them.
+        /// -1 when the file is no project file.
         /// </summary>
         public static int GetExtendDataFromProject(string strProjectFile, string strFspFile, string strCursorFile, string strPhotoFile,
-            string strInteIndexFile, string strBGMFile, string strImageFolder)
+            string strInteIndexFile, string strBGMFile, string strImageFolder, string strVideoFolder = null)
         {
             try
             {
@@ -83,6 +85,8 @@ namespace PowerCam
                     {
                         if (ze.FullName.StartsWith(ENTRY_IMAGES) && ze.Name != "")
                             Extract(za, ze.FullName, Path.Combine(strImageFolder, ze.FullName.Substring(ENTRY_IMAGES.Length)));
+                        else if (strVideoFolder != null && ze.FullName.StartsWith(ENTRY_VIDEO) && ze.Name != "")
+                            Extract(za, ze.FullName, Path.Combine(strVideoFolder, ze.FullName.Substring(ENTRY_VIDEO.Length)));
                     }
                 }
                 return 0;
@@ -95,11 +99,11 @@ namespace PowerCam
 
         /// <summary>
         /// Writes the extend data into the project file, replacing what it held; the recording
-        /// and the other media stay. Files that are not there are removed from it. A project file
-        /// that is not there yet is made.
+        /// and the other media stay, and so do the videos unless a folder is given for them. Files
+        /// that are not there are removed from it. A project file that is not there yet is made.
         /// </summary>
         public static void SetExtendDataInProject(string strProjectFile, string strFspFile, string strCursorFile, string strPhotoFile,
-            string strInteIndexFile, string strBGMFile, string strImageFolder)
+            string strInteIndexFile, string strBGMFile, string strImageFolder, string strVideoFolder = null)
         {
             using (ZipArchive za = ZipFile.Open(strProjectFile, File.Exists(strProjectFile) ? ZipArchiveMode.Update : ZipArchiveMode.Create))
             {
@@ -109,7 +113,8 @@ namespace PowerCam
                     foreach (ZipArchiveEntry ze in new System.Collections.Generic.List<ZipArchiveEntry>(za.Entries))
                     {
                         if (ze.FullName == ENTRY_FSP || ze.FullName == ENTRY_CURSOR || ze.FullName == strOldPhoto
-                            || ze.FullName == ENTRY_INDEX || ze.FullName == ENTRY_BGM || ze.FullName.StartsWith(ENTRY_IMAGES))
+                            || ze.FullName == ENTRY_INDEX || ze.FullName == ENTRY_BGM || ze.FullName.StartsWith(ENTRY_IMAGES)
+                            || (strVideoFolder != null && ze.FullName.StartsWith(ENTRY_VIDEO)))
                             ze.Delete();
                     }
                 }
@@ -118,12 +123,9 @@ namespace PowerCam
                 Add(za, strPhotoFile, Path.GetFileName(strPhotoFile));
                 Add(za, strInteIndexFile, ENTRY_INDEX);
                 Add(za, strBGMFile, ENTRY_BGM);
-                if (Directory.Exists(strImageFolder))
-                {
-                    string strRoot = Path.GetFullPath(strImageFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-                    foreach (string strFile in Directory.GetFiles(strImageFolder, "*", SearchOption.AllDirectories))
-                        Add(za, strFile, ENTRY_IMAGES + Path.GetFullPath(strFile).Substring(strRoot.Length).Replace(Path.DirectorySeparatorChar, '/'));
-                }
+                AddFolder(za, strImageFolder, ENTRY_IMAGES);
+                if (strVideoFolder != null)
+                    AddFolder(za, strVideoFolder, ENTRY_VIDEO);
             }
         }
 
@@ -154,6 +156,18 @@ namespace PowerCam
         {
             if (File.Exists(strFile))
                 za.CreateEntryFromFile(strFile, strEntry);
+        }
+
+        /// <summary>
+        /// The files of the folder and its subfolders, under strEntryFolder and their paths in it.
+        /// </summary>
+        private static void AddFolder(ZipArchive za, string strFolder, string strEntryFolder)
+        {
+            if (!Directory.Exists(strFolder))
+                return;
+            string strRoot = Path.GetFullPath(strFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            foreach (string strFile in Directory.GetFiles(strFolder, "*", SearchOption.AllDirectories))
+                Add(za, strFile, strEntryFolder + Path.GetFullPath(strFile).Substring(strRoot.Length).Replace(Path.DirectorySeparatorChar, '/'));
         }
     }
 }

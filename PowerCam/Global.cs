@@ -442,7 +442,7 @@ namespace PowerCam
 
         /// <summary>
         /// Writes the open project's project.fsp and packs it, with the rest of the working
-        /// folder's extend data, into the project file.
+        /// folder's extend data and its videos, into the project file.
         /// </summary>
         public static void SaveOpenProject()
         {
@@ -455,7 +455,8 @@ namespace PowerCam
                 ProjectFolder + "\\" + Fsp.PhotoFile,
                 ProjectFolder + "\\inteIndex.txt",
                 ProjectFolder + "\\BGM.fsa",
-                ProjectFolder + "\\images");
+                ProjectFolder + "\\images",
+                ProjectFolder + "\\video");
         }
 
         #endregion

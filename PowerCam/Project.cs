@@ -62,7 +62,7 @@ namespace PowerCam
             string strFolder = NewWorkingFolder();
             ProjectFsp fsp = new ProjectFsp();
             if (FsApi.GetExtendDataFromProject(strFile, strFolder + "\\project.fsp", strFolder + "\\icons\\cursor.gif", strFolder + "\\photo.gif",
-                    strFolder + "\\inteIndex.txt", strFolder + "\\BGM.fsa", strFolder + "\\images") == -1
+                    strFolder + "\\inteIndex.txt", strFolder + "\\BGM.fsa", strFolder + "\\images", strFolder + "\\video") == -1
                 || !fsp.Load(strFolder + "\\project.fsp", false, "project/"))
             {
                 Global.FsDeleteFolder(strFolder);

@@ -44,6 +44,29 @@ public class MainBarTests
         });
     }
 
+    // Job: the project file carries the videos of the notes and their thumbnails: saved with two
+    // video notes, the project opens again with both, at their sizes and lengths, over their files.
+    [Fact]
+    public void SavedVideoNotesOpenAgainWithTheirFiles()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "a.mp4", "64x48", "1.5");
+            ImportVideo(frm, "b.mp4", "32x24", "1");
+            Click(frm, "mnuSave");
+            Click(frm, "mnuExit");
+
+            Assert.True(Project.OpenProject(Global.SingleProjectFile));
+            using (frmMainBar frmAgain = new frmMainBar())
+            {
+                frmAgain.Show();
+                List<CNoteVideo> notes = Canvas(frmAgain).m_listNote.Cast<CNoteVideo>().ToList();
+                Assert.Equal(new[] { "64x48 1500", "32x24 1000" }, notes.Select(n => n.m_nSrcWidth + "x" + n.m_nSrcHeight + " " + n.m_nVideoDuration));
+                Assert.All(notes, n => Assert.True(File.Exists(Path.Combine(n.m_strReferencePath, n.m_strFilePath))));
+            }
+        });
+    }
+
     // Job: each note tool of the Insert menu draws its note on the canvas.
     [Fact]
     public void EachInsertToolDrawsItsNote()
@@ -107,10 +130,7 @@ public class MainBarTests
     {
         WithWindow((frm, canvas) =>
         {
-            string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "clip.mp4");
-            Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=64x48:rate=10 -t 1.5 -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
-            PickFile(strVideo);
-            Click(frm, "mnuVideo");
+            ImportVideo(frm, "clip.mp4", "64x48", "1.5");
 
             CNoteVideo note = Assert.IsType<CNoteVideo>(Assert.Single(canvas.m_listNote));
             Assert.Equal(new[] { 64, 48, 1500 }, new[] { note.m_nSrcWidth, note.m_nSrcHeight, note.m_nVideoDuration });
@@ -246,7 +266,7 @@ public class MainBarTests
     /// Makes a new project in a folder of its own, opens the window on it as Program does, and
     /// shows it.
     /// </summary>
-    private static void WithWindow(Action<frmMainBar, BaseEditWnd> test)
+    internal static void WithWindow(Action<frmMainBar, BaseEditWnd> test)
     {
         string strDir = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strDir);
@@ -282,7 +302,7 @@ public class MainBarTests
     /// <summary>
     /// Picks the tool and drags it over the canvas; gives the note it added.
     /// </summary>
-    private static CNoteObject Draw(Form frm, BaseEditWnd canvas, string strTool)
+    internal static CNoteObject Draw(Form frm, BaseEditWnd canvas, string strTool)
     {
         Click(frm, strTool);
         Mouse(canvas, "OnMouseDown", 100, 100, MouseButtons.Left);
@@ -290,6 +310,18 @@ public class MainBarTests
         Mouse(canvas, "OnMouseMove", 200, 160, MouseButtons.Left);
         Mouse(canvas, "OnMouseUp", 200, 160, MouseButtons.Left);
         return note;
+    }
+
+    /// <summary>
+    /// Makes a video of that size and length beside the project file and imports it with the
+    /// video tool.
+    /// </summary>
+    private static void ImportVideo(Form frm, string strName, string strSize, string strSeconds)
+    {
+        string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), strName);
+        Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=" + strSize + ":rate=10 -t " + strSeconds + " -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
+        PickFile(strVideo);
+        Click(frm, "mnuVideo");
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)

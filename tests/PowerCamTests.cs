@@ -71,19 +71,23 @@ public class PowerCamTests : IDisposable
         File.WriteAllText(src + "\\cursor.gif", "cursor");
         File.WriteAllText(src + "\\me.gif", "photo");
         File.WriteAllText(src + "\\images\\sub\\a.png", "image");
-        // The recording stays in the container when the extend data is written again.
+        Directory.CreateDirectory(src + "\\video\\fs");
+        File.WriteAllText(src + "\\video\\fs\\v.mp4", "video");
+        // The recording stays in the container when the extend data is written again, and so do
+        // the videos when it is written without them (as the theme editor saves).
         Global.AddFileToZip(ecmx, Global.AppPath + "\\res.xml");
 
         FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
-            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
+            src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images", src + "\\video");
         FsApi.SetExtendDataInProject(ecmx, src + "\\project.fsp", src + "\\cursor.gif", src + "\\me.gif",
             src + "\\inteIndex.txt", src + "\\BGM.fsa", src + "\\images");
 
         Assert.Equal(0, FsApi.GetExtendDataFromProject(ecmx, dst + "\\project.fsp", dst + "\\icons\\cursor.gif", dst + "\\photo.gif",
-            dst + "\\inteIndex.txt", dst + "\\BGM.fsa", dst + "\\images"));
+            dst + "\\inteIndex.txt", dst + "\\BGM.fsa", dst + "\\images", dst + "\\video"));
         Assert.Equal("cursor", File.ReadAllText(dst + "\\icons\\cursor.gif"));
         Assert.Equal("photo", File.ReadAllText(dst + "\\photo.gif"));
         Assert.Equal("image", File.ReadAllText(dst + "\\images\\sub\\a.png"));
+        Assert.Equal("video", File.ReadAllText(dst + "\\video\\fs\\v.mp4"));
         Assert.False(File.Exists(dst + "\\BGM.fsa"));
         Assert.True(Global.UnZipFileTo(ecmx, dst + "\\all", null));
         Assert.True(File.Exists(dst + "\\all\\res.xml"));

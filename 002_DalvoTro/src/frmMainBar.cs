@@ -134,17 +134,19 @@ namespace DalvoTro
         #region Commands
 
         /// <summary>
-        /// The notes replace the objects element of project.fsp; project.fsp and the rest of the
-        /// working folder go into the project file.
+        /// The notes replace the objects element of project.fsp, as SaveNoteListBuff writes them;
+        /// saved for the project, the videos' thumbnails are written beside them. project.fsp and
+        /// the rest of the working folder go into the project file.
         /// </summary>
         private void mnuSave_Click(object sender, EventArgs e)
         {
-            XmlDocument xdNotes = new XmlDocument();
-            xdNotes.LoadXml(EditNoteWnd.SaveNoteListBuff());
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
             if (xeProject["objects"] != null)
                 xeProject.RemoveChild(xeProject["objects"]);
-            xeProject.AppendChild(Global.Fsp.XmlDoc.ImportNode(xdNotes.DocumentElement, true));
+            XmlElement xeObjects = (XmlElement)xeProject.AppendChild(Global.Fsp.XmlDoc.CreateElement("objects"));
+            xeObjects.SetAttribute("ver", Application.ProductVersion);
+            foreach (List<CNoteObject> listNote in new[] { EditNoteWnd.m_listThemeBK, EditNoteWnd.m_listMainRole, EditNoteWnd.m_listNote, EditNoteWnd.m_listTopMost })
+                BaseEditWnd.DumpNoteToXml(Global.Fsp.XmlDoc, listNote, xeObjects, false, true);
             Global.SaveOpenProject();
         }
 

@@ -343,7 +343,9 @@ namespace NoteEditEngine {
                         // and the objects after this one are not dumped.
                         if (bForSaveProject && nv.m_bmpThumbnail != null) {
                             string strThumbnailFile = nv.m_strReferencePath + "\\thumbnails\\" + System.IO.Path.GetFileNameWithoutExtension(nv.m_strFilePath) + ".jpg";
-                            nv.m_bmpThumbnail.Save(strThumbnailFile, ImageFormat.Jpeg);
+                            System.IO.Directory.CreateDirectory(nv.m_strReferencePath + "\\thumbnails");
+                            using (System.IO.FileStream fs = System.IO.File.Create(strThumbnailFile))
+                                nv.m_bmpThumbnail.Save(fs, ImageFormat.Jpeg);
                         }
                         objInfo.SetAttribute("srcDuration", nv.m_nVideoDuration.ToString());
                     }
