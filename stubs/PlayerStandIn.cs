@@ -18,12 +18,13 @@ namespace DalvoTro
         private int m_nDuration;
 
         /// <summary>
-        /// Size and length of the file's first video stream; 0 when ffprobe finds none.
+        /// Size and length of the file's first video stream; 0 when ffprobe finds none. The path may
+        /// be written with Windows' backslashes, as the project's paths are.
         /// </summary>
         public void SetFile(string szFilename)
         {
             m_nWidth = m_nHeight = m_nDuration = 0;
-            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v quiet -select_streams v:0 -show_entries stream=width,height:format=duration -of default=nw=1 \"" + szFilename + "\"");
+            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v quiet -select_streams v:0 -show_entries stream=width,height:format=duration -of default=nw=1 \"" + szFilename.Replace('\\', '/') + "\"");
             psi.UseShellExecute = false;
             psi.RedirectStandardOutput = true;
             psi.CreateNoWindow = true;

@@ -67,6 +67,32 @@ public class MainBarTests
         });
     }
 
+    // Job: the player gets the media of the notes it feeds, so that a project with a teacher note
+    // and a video note over media in its working folder opens and draws both.
+    [Fact]
+    public void TeacherAndVideoNotesOfAnOpenedProjectAreDrawn()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "clip.mp4", "64x48", "1");
+            CNoteVideo video = (CNoteVideo)canvas.m_listNote[0];
+            CNoteTeacher teacher = new CNoteTeacher(video.m_strReferencePath) { m_strFilePath = video.m_strFilePath, m_nEndTime = video.m_nEndTime, m_rcRect = new Area(0, 0, 64, 48) };
+            teacher.SetSavedCrop(0, 0, 64, 48);
+            canvas.m_listNote.Add(teacher);
+            Click(frm, "mnuSave");
+            Click(frm, "mnuExit");
+
+            Assert.True(Project.OpenProject(Global.SingleProjectFile));
+            using (frmMainBar frmAgain = new frmMainBar())
+            {
+                frmAgain.Show();
+                BaseEditWnd canvasAgain = Canvas(frmAgain);
+                Assert.Equal(2, canvasAgain.m_listNote.Count);
+                Assert.All(canvasAgain.m_listNote, note => Assert.Equal(Color.DimGray.ToArgb(), DrawnCentre(canvasAgain, note).ToArgb()));
+            }
+        });
+    }
+
     // Job: each note tool of the Insert menu draws its note on the canvas.
     [Fact]
     public void EachInsertToolDrawsItsNote()
@@ -138,13 +164,7 @@ public class MainBarTests
             Assert.True(File.Exists(Path.Combine(note.m_strReferencePath, note.m_strFilePath)));
 
             canvas.UnSelectAll();
-            float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
-            using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
-            {
-                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
-                Color centre = bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale));
-                Assert.Equal(Color.DimGray.ToArgb(), centre.ToArgb());
-            }
+            Assert.Equal(Color.DimGray.ToArgb(), DrawnCentre(canvas, note).ToArgb());
         });
     }
 
@@ -322,6 +342,19 @@ public class MainBarTests
         Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=" + strSize + ":rate=10 -t " + strSeconds + " -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
         PickFile(strVideo);
         Click(frm, "mnuVideo");
+    }
+
+    /// <summary>
+    /// The colour the canvas draws at the centre of the note.
+    /// </summary>
+    private static Color DrawnCentre(BaseEditWnd canvas, CNoteObject note)
+    {
+        float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
+        using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
+        {
+            canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            return bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale));
+        }
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -81,6 +82,10 @@ namespace DalvoTro
             // end, so its notes keep their own length.
             EditNoteWnd.SetCurPos(0, 0, Global.Fsp.Duration > 0 ? Global.Fsp.Duration : int.MaxValue);
             LoadNotes(Global.Fsp.XmlDoc, "powercam/project/");
+            // The player gets the media that the notes it feeds name, as it gets a video being imported;
+            // the teacher's last, as the teacher's note takes its size from the player.
+            foreach (CNoteMultiPos note in EditNoteWnd.m_listMainRole.Concat(EditNoteWnd.m_listNote).Concat(EditNoteWnd.m_listTopMost).OfType<CNoteMultiPos>().OrderBy(n => n is CNoteTeacher))
+                m_player.SetFile(note.m_strReferencePath + "\\" + note.m_strFilePath);
             frmMainBar_Resize(this, EventArgs.Empty);
         }
 
