@@ -441,6 +441,12 @@ namespace PowerCam
         }
 
         /// <summary>
+        /// Puts the notes of the open project's window into Fsp; the window hands it on while it is
+        /// open, and SaveOpenProject calls it before it writes project.fsp.
+        /// </summary>
+        public static Action PutNotesIntoFsp = null;
+
+        /// <summary>
         /// Writes the open project's project.fsp and packs it, with the rest of the working
         /// folder's extend data and its videos, into the project file.
         /// </summary>
@@ -448,6 +454,8 @@ namespace PowerCam
         {
             if (ProjectFolder == "" || SingleProjectFile == "" || !File.Exists(ProjectFolder + "\\project.fsp"))
                 return;
+            if (PutNotesIntoFsp != null)
+                PutNotesIntoFsp();
             Fsp.Save("");
             FsApi.SetExtendDataInProject(SingleProjectFile,
                 ProjectFolder + "\\project.fsp",

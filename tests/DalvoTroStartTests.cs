@@ -5,6 +5,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Microsoft.Win32;
 using PowerCam;
 using Xunit;
@@ -110,31 +111,36 @@ public class DalvoTroStartTests
         }
     }
 
-    // Job: the power and logoff handlers Program attaches keep the open project: a suspend packs
-    // project.fsp into the project file, a logoff also ends the run cleanly (open_time cleared).
+    // Job: the power and logoff handlers Program attaches keep the open project with the notes
+    // drawn on its window since the last save: a suspend packs them with project.fsp into the
+    // project file, a logoff too, and it also ends the run cleanly (open_time cleared).
     [Fact]
-    public void SuspendSavesTheOpenProjectAndLogoffEndsTheRunCleanly()
+    public void SuspendAndLogoffSaveTheNotesOfTheOpenWindowAndLogoffEndsTheRunCleanly()
     {
-        string file = Path.Combine(Path.GetTempPath(), "dt_power_" + Guid.NewGuid().ToString("N") + ".ecmx");
-        try
+        MainBarTests.WithWindow((frm, canvas) =>
         {
-            Assert.True(Project.NewProject(file));
-            Global.Fsp.SoundVolume = "77";
+            MainBarTests.Draw(frm, canvas, "mnuRect");
             Global.SystemEvents_PowerModeChanged(null, new PowerModeChangedEventArgs(PowerModes.Suspend));
-            Global.FsDeleteFolder(Global.ProjectFolder);
-            Assert.True(Project.OpenProject(file));
-            Assert.Equal("77", Global.Fsp.SoundVolume);
+            Assert.Equal(1, SavedNoteCount());
 
+            MainBarTests.Draw(frm, canvas, "mnuEllipse");
             FsRegistry.SaveSetting(@"tokens\PowerCam", "open_time", DateTime.Now.ToString("yyyyMMddHHmmss"));
             Global.SystemEvents_SessionEnding(null, new SessionEndingEventArgs(SessionEndReasons.Logoff));
+            Assert.Equal(2, SavedNoteCount());
             Assert.Equal("", FsRegistry.GetSetting(@"tokens\PowerCam", "open_time", "unset"));
-        }
-        finally
-        {
-            Global.FsDeleteFolder(Global.ProjectFolder);
-            Global.ProjectFolder = "";
-            File.Delete(file);
-        }
+        });
+    }
+
+    /// <summary>
+    /// The notes in the project.fsp of the open project's file.
+    /// </summary>
+    private static int SavedNoteCount()
+    {
+        XmlDocument xd = new XmlDocument();
+        using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+        using (Stream s = za.GetEntry("project.fsp").Open())
+            xd.Load(s);
+        return xd.SelectNodes("powercam/project/objects/object").Count;
     }
 
     /// <summary>

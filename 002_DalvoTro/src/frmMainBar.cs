@@ -86,6 +86,7 @@ namespace DalvoTro
             // the teacher's last, as the teacher's note takes its size from the player.
             foreach (CNoteMultiPos note in EditNoteWnd.m_listMainRole.Concat(EditNoteWnd.m_listNote).Concat(EditNoteWnd.m_listTopMost).OfType<CNoteMultiPos>().OrderBy(n => n is CNoteTeacher))
                 m_player.SetFile(note.m_strReferencePath + "\\" + note.m_strFilePath);
+            Global.PutNotesIntoFsp = PutNotesIntoFsp;
             frmMainBar_Resize(this, EventArgs.Empty);
         }
 
@@ -120,6 +121,7 @@ namespace DalvoTro
         /// </summary>
         private void frmMainBar_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Global.PutNotesIntoFsp = null;
             Global.FsDeleteFolder(Global.ProjectFolder);
         }
 
@@ -139,11 +141,20 @@ namespace DalvoTro
         #region Commands
 
         /// <summary>
-        /// The notes replace the objects element of project.fsp, as SaveNoteListBuff writes them;
-        /// saved for the project, the videos' thumbnails are written beside them. project.fsp and
-        /// the rest of the working folder go into the project file.
+        /// project.fsp, with the notes (PutNotesIntoFsp), and the rest of the working folder go
+        /// into the project file.
         /// </summary>
         private void mnuSave_Click(object sender, EventArgs e)
+        {
+            Global.SaveOpenProject();
+        }
+
+        /// <summary>
+        /// The notes replace the objects element of project.fsp, as SaveNoteListBuff writes them;
+        /// saved for the project, the videos' thumbnails are written beside them. Every save of the
+        /// open project (Global.SaveOpenProject) asks for this first.
+        /// </summary>
+        private void PutNotesIntoFsp()
         {
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
             if (xeProject["objects"] != null)
@@ -152,7 +163,6 @@ namespace DalvoTro
             xeObjects.SetAttribute("ver", Application.ProductVersion);
             foreach (List<CNoteObject> listNote in new[] { EditNoteWnd.m_listThemeBK, EditNoteWnd.m_listMainRole, EditNoteWnd.m_listNote, EditNoteWnd.m_listTopMost })
                 BaseEditWnd.DumpNoteToXml(Global.Fsp.XmlDoc, listNote, xeObjects, false, true);
-            Global.SaveOpenProject();
         }
 
         /// <summary>
