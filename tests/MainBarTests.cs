@@ -45,6 +45,55 @@ public class MainBarTests
         });
     }
 
+    // Job: the project file carries the videos of the notes and their thumbnails: saved with two
+    // video notes, the project opens again with both, at their sizes and lengths, over their files.
+    [Fact]
+    public void SavedVideoNotesOpenAgainWithTheirFiles()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "a.mp4", "64x48", "1.5");
+            ImportVideo(frm, "b.mp4", "32x24", "1");
+            Click(frm, "mnuSave");
+            Click(frm, "mnuExit");
+
+            Assert.True(Project.OpenProject(Global.SingleProjectFile));
+            using (frmMainBar frmAgain = new frmMainBar())
+            {
+                frmAgain.Show();
+                List<CNoteVideo> notes = Canvas(frmAgain).m_listNote.Cast<CNoteVideo>().ToList();
+                Assert.Equal(new[] { "64x48 1500", "32x24 1000" }, notes.Select(n => n.m_nSrcWidth + "x" + n.m_nSrcHeight + " " + n.m_nVideoDuration));
+                Assert.All(notes, n => Assert.True(File.Exists(Path.Combine(n.m_strReferencePath, n.m_strFilePath))));
+            }
+        });
+    }
+
+    // Job: the player gets the media of the notes it feeds, so that a project with a teacher note
+    // and a video note over media in its working folder opens and draws both.
+    [Fact]
+    public void TeacherAndVideoNotesOfAnOpenedProjectAreDrawn()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "clip.mp4", "64x48", "1");
+            CNoteVideo video = (CNoteVideo)canvas.m_listNote[0];
+            CNoteTeacher teacher = new CNoteTeacher(video.m_strReferencePath) { m_strFilePath = video.m_strFilePath, m_nEndTime = video.m_nEndTime, m_rcRect = new Area(0, 0, 64, 48) };
+            teacher.SetSavedCrop(0, 0, 64, 48);
+            canvas.m_listNote.Add(teacher);
+            Click(frm, "mnuSave");
+            Click(frm, "mnuExit");
+
+            Assert.True(Project.OpenProject(Global.SingleProjectFile));
+            using (frmMainBar frmAgain = new frmMainBar())
+            {
+                frmAgain.Show();
+                BaseEditWnd canvasAgain = Canvas(frmAgain);
+                Assert.Equal(2, canvasAgain.m_listNote.Count);
+                Assert.All(canvasAgain.m_listNote, note => Assert.Equal(Color.DimGray.ToArgb(), DrawnCentre(canvasAgain, note).ToArgb()));
+            }
+        });
+    }
+
     // Job: each note tool of the Insert menu draws its note on the canvas.
     [Fact]
     public void EachInsertToolDrawsItsNote()
@@ -184,10 +233,7 @@ public class MainBarTests
     {
         WithWindow((frm, canvas) =>
         {
-            string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "clip.mp4");
-            Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=64x48:rate=10 -t 1.5 -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
-            PickFile(strVideo);
-            Click(frm, "mnuVideo");
+            ImportVideo(frm, "clip.mp4", "64x48", "1.5");
 
             CNoteVideo note = Assert.IsType<CNoteVideo>(Assert.Single(canvas.m_listNote));
             Assert.Equal(new[] { 64, 48, 1500 }, new[] { note.m_nSrcWidth, note.m_nSrcHeight, note.m_nVideoDuration });
@@ -195,13 +241,7 @@ public class MainBarTests
             Assert.True(File.Exists(Path.Combine(note.m_strReferencePath, note.m_strFilePath)));
 
             canvas.UnSelectAll();
-            float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
-            using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
-            {
-                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
-                Color centre = bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale));
-                Assert.Equal(Color.DimGray.ToArgb(), centre.ToArgb());
-            }
+            Assert.Equal(Color.DimGray.ToArgb(), DrawnCentre(canvas, note).ToArgb());
         });
     }
 
@@ -406,7 +446,7 @@ public class MainBarTests
     /// Makes a new project in a folder of its own, whose project.fsp holds the objects given,
     /// opens the window on it as Program does, and shows it.
     /// </summary>
-    private static void WithWindow(Action<frmMainBar, BaseEditWnd> test, string strObjects = "")
+    internal static void WithWindow(Action<frmMainBar, BaseEditWnd> test, string strObjects = "")
     {
         string strDir = Path.Combine(Path.GetTempPath(), "mainbar_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(strDir);
@@ -445,7 +485,7 @@ public class MainBarTests
     /// <summary>
     /// Picks the tool and drags it over the canvas; gives the note it added.
     /// </summary>
-    private static CNoteObject Draw(Form frm, BaseEditWnd canvas, string strTool)
+    internal static CNoteObject Draw(Form frm, BaseEditWnd canvas, string strTool)
     {
         Click(frm, strTool);
         Mouse(canvas, "OnMouseDown", 100, 100, MouseButtons.Left);
@@ -466,6 +506,31 @@ public class MainBarTests
         Assert.True(menu.Visible);
         menu.Close();
         return menu.Items.Cast<ToolStripItem>().Single(i => i.Name == strItem);
+    }
+
+    /// <summary>
+    /// Makes a video of that size and length beside the project file and imports it with the
+    /// video tool.
+    /// </summary>
+    private static void ImportVideo(Form frm, string strName, string strSize, string strSeconds)
+    {
+        string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), strName);
+        Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=" + strSize + ":rate=10 -t " + strSeconds + " -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
+        PickFile(strVideo);
+        Click(frm, "mnuVideo");
+    }
+
+    /// <summary>
+    /// The colour the canvas draws at the centre of the note.
+    /// </summary>
+    private static Color DrawnCentre(BaseEditWnd canvas, CNoteObject note)
+    {
+        float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
+        using (Bitmap bmp = new Bitmap(canvas.Width, canvas.Height))
+        {
+            canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+            return bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale));
+        }
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)

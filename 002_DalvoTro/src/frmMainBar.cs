@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -81,6 +82,11 @@ namespace DalvoTro
             // end, so its notes keep their own length.
             EditNoteWnd.SetCurPos(0, 0, Global.Fsp.Duration > 0 ? Global.Fsp.Duration : int.MaxValue);
             LoadNotes(Global.Fsp.XmlDoc, "powercam/project/");
+            // The player gets the media that the notes it feeds name, as it gets a video being imported;
+            // the teacher's last, as the teacher's note takes its size from the player.
+            foreach (CNoteMultiPos note in EditNoteWnd.m_listMainRole.Concat(EditNoteWnd.m_listNote).Concat(EditNoteWnd.m_listTopMost).OfType<CNoteMultiPos>().OrderBy(n => n is CNoteTeacher))
+                m_player.SetFile(note.m_strReferencePath + "\\" + note.m_strFilePath);
+            Global.PutNotesIntoFsp = PutNotesIntoFsp;
             frmMainBar_Resize(this, EventArgs.Empty);
         }
 
@@ -115,6 +121,7 @@ namespace DalvoTro
         /// </summary>
         private void frmMainBar_FormClosed(object sender, FormClosedEventArgs e)
         {
+            Global.PutNotesIntoFsp = null;
             Global.FsDeleteFolder(Global.ProjectFolder);
         }
 
@@ -134,19 +141,29 @@ namespace DalvoTro
         #region Commands
 
         /// <summary>
-        /// The notes replace the objects element of project.fsp; project.fsp and the rest of the
-        /// working folder go into the project file.
+        /// project.fsp, with the notes (PutNotesIntoFsp), and the rest of the working folder go
+        /// into the project file.
         /// </summary>
         private void mnuSave_Click(object sender, EventArgs e)
         {
+            Global.SaveOpenProject();
+        }
+
+        /// <summary>
+        /// The notes replace the objects element of project.fsp, as SaveNoteListBuff writes them;
+        /// saved for the project, the videos' thumbnails are written beside them. Every save of the
+        /// open project (Global.SaveOpenProject) asks for this first.
+        /// </summary>
+        private void PutNotesIntoFsp()
+        {
             EndCrop();
-            XmlDocument xdNotes = new XmlDocument();
-            xdNotes.LoadXml(EditNoteWnd.SaveNoteListBuff());
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
             if (xeProject["objects"] != null)
                 xeProject.RemoveChild(xeProject["objects"]);
-            xeProject.AppendChild(Global.Fsp.XmlDoc.ImportNode(xdNotes.DocumentElement, true));
-            Global.SaveOpenProject();
+            XmlElement xeObjects = (XmlElement)xeProject.AppendChild(Global.Fsp.XmlDoc.CreateElement("objects"));
+            xeObjects.SetAttribute("ver", Application.ProductVersion);
+            foreach (List<CNoteObject> listNote in new[] { EditNoteWnd.m_listThemeBK, EditNoteWnd.m_listMainRole, EditNoteWnd.m_listNote, EditNoteWnd.m_listTopMost })
+                BaseEditWnd.DumpNoteToXml(Global.Fsp.XmlDoc, listNote, xeObjects, false, true);
         }
 
         /// <summary>
