@@ -259,6 +259,20 @@ public class MainBarTests
         });
     }
 
+    // An undo step that holds a video note gives it back with its thumbnail (parsing the notes
+    // again reads it from the working folder).
+    [Fact]
+    public void UndoGivesBackAVideoNoteWithItsThumbnail()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "clip.mp4", "64x48", "1");
+            Draw(frm, canvas, "mnuRect");
+            Click(frm, "mnuUndo");
+            Assert.Equal(new Size(64, 48), Assert.IsType<CNoteVideo>(Assert.Single(canvas.m_listNote)).m_bmpThumbnail.Size);
+        });
+    }
+
     // Job: the animation settings of the selected note are set in FrmAniSetting, and can be undone.
     [Fact]
     public void EntryAnimationOfTheSelectedNoteIsSetInTheDialog()

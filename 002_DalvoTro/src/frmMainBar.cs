@@ -42,7 +42,7 @@ namespace DalvoTro
         private IocxPlayer m_player;
 
         /// <summary>
-        /// Note lists of the canvas (as SaveNoteListBuff writes them) before each check-in, and
+        /// Note lists of the canvas (NoteListBuff) before each check-in, and
         /// those undone since the last one.
         /// </summary>
         private Stack<string> m_stackUndo = new Stack<string>();
@@ -150,9 +150,8 @@ namespace DalvoTro
         }
 
         /// <summary>
-        /// The notes replace the objects element of project.fsp, as SaveNoteListBuff writes them;
-        /// saved for the project, the videos' thumbnails are written beside them. Every save of the
-        /// open project (Global.SaveOpenProject) asks for this first.
+        /// The notes replace the objects element of project.fsp. Every save of the open project
+        /// (Global.SaveOpenProject) asks for this first.
         /// </summary>
         private void PutNotesIntoFsp()
         {
@@ -160,10 +159,29 @@ namespace DalvoTro
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
             if (xeProject["objects"] != null)
                 xeProject.RemoveChild(xeProject["objects"]);
-            XmlElement xeObjects = (XmlElement)xeProject.AppendChild(Global.Fsp.XmlDoc.CreateElement("objects"));
+            xeProject.AppendChild(DumpNotes(Global.Fsp.XmlDoc));
+        }
+
+        /// <summary>
+        /// The canvas's notes as SaveNoteListBuff writes them, but saved for the project: the videos'
+        /// thumbnails are written beside them, as parsing the notes again needs them.
+        /// </summary>
+        private XmlElement DumpNotes(XmlDocument xd)
+        {
+            XmlElement xeObjects = xd.CreateElement("objects");
             xeObjects.SetAttribute("ver", Application.ProductVersion);
             foreach (List<CNoteObject> listNote in new[] { EditNoteWnd.m_listThemeBK, EditNoteWnd.m_listMainRole, EditNoteWnd.m_listNote, EditNoteWnd.m_listTopMost })
-                BaseEditWnd.DumpNoteToXml(Global.Fsp.XmlDoc, listNote, xeObjects, false, true);
+                BaseEditWnd.DumpNoteToXml(xd, listNote, xeObjects, false, true);
+            return xeObjects;
+        }
+
+        /// <summary>
+        /// The notes of the canvas as an undo step keeps them.
+        /// </summary>
+        private string NoteListBuff()
+        {
+            XmlDocument xd = new XmlDocument();
+            return xd.AppendChild(DumpNotes(xd)).OuterXml;
         }
 
         /// <summary>
@@ -242,7 +260,7 @@ namespace DalvoTro
             EndCrop();
             if (stackFrom.Count == 0)
                 return;
-            stackTo.Push(EditNoteWnd.SaveNoteListBuff());
+            stackTo.Push(NoteListBuff());
             XmlDocument xd = new XmlDocument();
             xd.LoadXml(stackFrom.Pop());
             LoadNotes(xd, "");
@@ -266,7 +284,7 @@ namespace DalvoTro
             CNoteObject note = EditNoteWnd.GetSelectedNote();
             if (note == null)
                 return;
-            string strBefore = EditNoteWnd.SaveNoteListBuff();
+            string strBefore = NoteListBuff();
             using (FrmAniSetting dlg = new FrmAniSetting(bStartAni, note))
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK)
@@ -389,7 +407,7 @@ namespace DalvoTro
         /// </summary>
         public void CheckInUndo(int nType, object extraInfo = null)
         {
-            m_stackUndo.Push(EditNoteWnd.SaveNoteListBuff());
+            m_stackUndo.Push(NoteListBuff());
             m_stackRedo.Clear();
         }
 
