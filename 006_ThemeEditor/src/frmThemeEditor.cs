@@ -1901,9 +1901,9 @@ namespace ThemeEditor
 
             m_List.Redraw = false;
 
-            for (int i = 0; i < listSel.Count; i++)
+            for (int i = listSel.Count - 1; i >= 0; i--)
             {
-                if (i > 0)
+                if (i < listSel.Count - 1)
                     m_List.SetGroup();
 
                 m_List.MoveDown(listSel[i]);
