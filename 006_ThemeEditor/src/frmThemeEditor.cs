@@ -1291,9 +1291,9 @@ namespace ThemeEditor
             foreach (CNoteObject curNote in EditNoteWnd.m_listNote)
             {
                 // Unnamed notes get the resource name for their type, plus a number when that name
-                // is taken. A bare name counts as index 1, and "Name<n>" with no leading zero
-                // counts as n. The new alias uses one past the last such index seen. Example: with
-                // "Rect" and then "Rect1" in the list, the new note becomes "Rect2".
+                // is taken. A bare name counts as index 0, and "Name<n>" with no leading zero
+                // counts as n. The new alias uses one past the highest such index. Example: with
+                // "Rect1" and then "Rect" in the list, the new note becomes "Rect2".
                 if (curNote.m_strAlias == "")
                 {
                     String strObjName = Lang.GetResource("NoteEditor", curNote.m_type.ToString(), "");
@@ -1310,7 +1310,7 @@ namespace ThemeEditor
                                 {
                                     if (strCmpName.Substring(strObjName.Length) == "")
                                     {
-                                        nMaxIndex = 1;
+                                        nMaxIndex = Math.Max(nMaxIndex, 1);
                                     }
                                     else if (int.Parse(strCmpName.Substring(strObjName.Length)) >= nMaxIndex)
                                     {
