@@ -2024,9 +2024,10 @@ namespace ThemeEditor
                 xeTheme.SetAttribute("title", lvi.Text);
                 xeTheme.SetAttribute("themeID", xnfTag.strGuid);
                 // Images go to the package root beside themeinfo.xml, the layout GetThemeItem
-                // reads back.
-                BaseEditWnd.CheckPastedObject(xnfTag.listNote, strTempFolder, strTempFolder);
-                BaseEditWnd.DumpNoteToXml(xdThemeData, xnfTag.listNote, xeTheme, false, false, -1);
+                // reads back; copies of the notes point there, the theme's own notes stay.
+                List<CNoteObject> listNote = xnfTag.listNote.ConvertAll(n => n.Duplicate());
+                BaseEditWnd.CheckPastedObject(listNote, strTempFolder, strTempFolder);
+                BaseEditWnd.DumpNoteToXml(xdThemeData, listNote, xeTheme, false, false, -1);
             }
             xdThemeData.Save(strTempFolder + "\\themeinfo.xml");
             Global.ZipFolderTo(strTempFolder, saveFileDialog.FileName, true);
