@@ -1919,6 +1919,11 @@ namespace ThemeEditor
             // Reloads the theme the undo manager now points at, which may differ from the selected
             // one.
             LoadSlide(m_List.m_nCurrIndex);
+            if (m_List.SelectedRow >= 0)
+            {
+                GenerateSlideThumbnail(m_List.SelectedRow);
+                m_ListView.RedrawItems(m_List.SelectedRow, m_List.SelectedRow, false);
+            }
             SetToolbar();
         }
 
@@ -1926,6 +1931,11 @@ namespace ThemeEditor
         {
             m_List.Redo();
             LoadSlide(m_List.m_nCurrIndex);
+            if (m_List.SelectedRow >= 0)
+            {
+                GenerateSlideThumbnail(m_List.SelectedRow);
+                m_ListView.RedrawItems(m_List.SelectedRow, m_List.SelectedRow, false);
+            }
             SetToolbar();
         }
 
