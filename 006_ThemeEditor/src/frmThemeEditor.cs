@@ -1291,9 +1291,9 @@ namespace ThemeEditor
             foreach (CNoteObject curNote in EditNoteWnd.m_listNote)
             {
                 // Unnamed notes get the resource name for their type, plus a number when that name
-                // is taken. A bare name counts as index 1, and "Name<n>" with no leading zero
-                // counts as n. The new alias uses one past the last such index seen. Example: with
-                // "Rect" and then "Rect1" in the list, the new note becomes "Rect2".
+                // is taken. A bare name counts as index 0, and "Name<n>" with no leading zero
+                // counts as n. The new alias uses one past the highest such index. Example: with
+                // "Rect1" and then "Rect" in the list, the new note becomes "Rect2".
                 if (curNote.m_strAlias == "")
                 {
                     String strObjName = Lang.GetResource("NoteEditor", curNote.m_type.ToString(), "");
@@ -1310,7 +1310,7 @@ namespace ThemeEditor
                                 {
                                     if (strCmpName.Substring(strObjName.Length) == "")
                                     {
-                                        nMaxIndex = 1;
+                                        nMaxIndex = Math.Max(nMaxIndex, 1);
                                     }
                                     else if (int.Parse(strCmpName.Substring(strObjName.Length)) >= nMaxIndex)
                                     {
@@ -1901,9 +1901,9 @@ namespace ThemeEditor
 
             m_List.Redraw = false;
 
-            for (int i = 0; i < listSel.Count; i++)
+            for (int i = listSel.Count - 1; i >= 0; i--)
             {
-                if (i > 0)
+                if (i < listSel.Count - 1)
                     m_List.SetGroup();
 
                 m_List.MoveDown(listSel[i]);
@@ -1919,6 +1919,11 @@ namespace ThemeEditor
             // Reloads the theme the undo manager now points at, which may differ from the selected
             // one.
             LoadSlide(m_List.m_nCurrIndex);
+            if (m_List.SelectedRow >= 0)
+            {
+                GenerateSlideThumbnail(m_List.SelectedRow);
+                m_ListView.RedrawItems(m_List.SelectedRow, m_List.SelectedRow, false);
+            }
             SetToolbar();
         }
 
@@ -1926,6 +1931,11 @@ namespace ThemeEditor
         {
             m_List.Redo();
             LoadSlide(m_List.m_nCurrIndex);
+            if (m_List.SelectedRow >= 0)
+            {
+                GenerateSlideThumbnail(m_List.SelectedRow);
+                m_ListView.RedrawItems(m_List.SelectedRow, m_List.SelectedRow, false);
+            }
             SetToolbar();
         }
 
@@ -2024,9 +2034,10 @@ namespace ThemeEditor
                 xeTheme.SetAttribute("title", lvi.Text);
                 xeTheme.SetAttribute("themeID", xnfTag.strGuid);
                 // Images go to the package root beside themeinfo.xml, the layout GetThemeItem
-                // reads back.
-                BaseEditWnd.CheckPastedObject(xnfTag.listNote, strTempFolder, strTempFolder);
-                BaseEditWnd.DumpNoteToXml(xdThemeData, xnfTag.listNote, xeTheme, false, false, -1);
+                // reads back; copies of the notes point there, the theme's own notes stay.
+                List<CNoteObject> listNote = xnfTag.listNote.ConvertAll(n => n.Duplicate());
+                BaseEditWnd.CheckPastedObject(listNote, strTempFolder, strTempFolder);
+                BaseEditWnd.DumpNoteToXml(xdThemeData, listNote, xeTheme, false, false, -1);
             }
             xdThemeData.Save(strTempFolder + "\\themeinfo.xml");
             Global.ZipFolderTo(strTempFolder, saveFileDialog.FileName, true);
