@@ -64,6 +64,34 @@ public class NoteEditEngineTests
         return note;
     }
 
+    // Opens the property dialog of the selected note, runs the step in it and closes it.
+    private static void InPropertyDialog(Canvas canvas, Action<FrmNoteProperty> step)
+    {
+        using (Timer timer = new Timer { Interval = 100 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
+                if (dlg == null || !dlg.Visible)
+                    return;
+                timer.Stop();
+                step(dlg);
+                dlg.Close();
+            };
+            timer.Start();
+            canvas.ClickItem("ObjPropertyItem");
+        }
+    }
+
+    private static void Pump()
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
     // Job: the text tool draws a text box and the characters typed then go into it.
     [Fact]
     public void TypedCharactersGoIntoTheNewTextBox()
@@ -271,20 +299,7 @@ public class NoteEditEngineTests
             int finished = 0;
             canvas.OnNoteAdjustFinished += (s, e) => finished++;
 
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
-                    if (dlg == null || !dlg.Visible)
-                        return;
-                    timer.Stop();
-                    ((NumericUpDown)dlg.Controls.Find("BorderWidthUpDown", true).Single()).Value = 7;
-                    dlg.Close();
-                };
-                timer.Start();
-                canvas.ClickItem("ObjPropertyItem");
-            }
+            InPropertyDialog(canvas, dlg => ((NumericUpDown)dlg.Controls.Find("BorderWidthUpDown", true).Single()).Value = 7);
 
             Assert.Equal(7, note.m_nBorderWidth);
             Assert.Equal(1, finished);
@@ -306,6 +321,42 @@ public class NoteEditEngineTests
             Assert.False(canvas.Menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "FitModeItem").Available);
             Assert.True(canvas.Menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "ObjPropertyItem").Available);
             canvas.Menu.Close();
+        });
+    }
+
+    // Job: a swatch of the property dialog's colour drop-down shows its colour and, clicked, gives
+    // the note that fill. The drop-down stays open meanwhile, though under X it is not yet active.
+    [Fact]
+    public void PickedSwatchColourFillsTheNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect note = AddRect(canvas, 96, 96, 192, 192, Color.White);
+            canvas.Press(120, 120);
+            canvas.Release(120, 120);
+            Color painted = Color.Empty;
+            Rectangle rcSwatch = Rectangle.Empty, rcLabel = Rectangle.Empty;
+            InPropertyDialog(canvas, dlg =>
+            {
+                ((Button)dlg.Controls.Find("FillColorBtn", true).Single()).PerformClick();
+                Pump();
+                PowerPointColorPickerDropDown picker = Application.OpenForms.OfType<PowerPointColorPickerDropDown>().FirstOrDefault();
+                if (picker == null)
+                    return;
+                Control swatch = picker.Controls.Find("ColorBtn06", true).Single();
+                rcSwatch = swatch.Bounds;
+                rcLabel = picker.Controls.Find("StandardColorLbl", true).Single().Bounds;
+                using (Bitmap bmp = new Bitmap(swatch.Width, swatch.Height))
+                {
+                    swatch.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                    painted = bmp.GetPixel(bmp.Width / 2, bmp.Height / 2);
+                }
+                ((Button)swatch).PerformClick();
+            });
+
+            Assert.Equal(Color.FromArgb(192, 0, 0).ToArgb(), painted.ToArgb());
+            Assert.True(rcLabel.Bottom <= rcSwatch.Top, rcLabel + " covers " + rcSwatch);
+            Assert.Equal(Color.FromArgb(192, 0, 0).ToArgb(), note.m_clrBKColor.ToArgb());
         });
     }
 }

@@ -110,10 +110,9 @@ namespace BasicUtility
         {
             Graphics g = pevent.Graphics;
             Rectangle rc = this.ClientRectangle;
-            Color back = this.BackColor;
-            if (this.UseVisualStyleBackColor && this.Parent != null)
-                back = this.Parent.BackColor;
-            using (SolidBrush brush = new SolidBrush(back))
+            // A colour set at run time is the button's face, as on Windows, where setting it turns
+            // UseVisualStyleBackColor off; an unset one is the parent's.
+            using (SolidBrush brush = new SolidBrush(this.BackColor))
                 g.FillRectangle(brush, rc);
             // A checked button without its own checked picture, or a hovered one without a hover
             // picture, is marked by a frame.

@@ -62,7 +62,7 @@ namespace NoteEditEngine
             // PowerPointColorPicker
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.StandardColorLbl);
             this.Controls.Add(this.ThemeColorLbl);

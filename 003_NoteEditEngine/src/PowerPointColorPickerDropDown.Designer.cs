@@ -35,7 +35,7 @@ namespace NoteEditEngine
             // PowerPointColorPickerDropDown
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(130)))), ((int)(((byte)(135)))), ((int)(((byte)(144)))));
             this.ClientSize = new System.Drawing.Size(174, 177);
             this.Controls.Add(this.ColorPicker);

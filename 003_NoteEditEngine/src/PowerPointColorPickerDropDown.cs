@@ -12,7 +12,7 @@ namespace NoteEditEngine
             InitializeComponent();
             m_bHasSelectColor = false;
             // The filter sees every message of this thread's message loop, so the drop-down closes
-            // on the first message that arrives while it is visible but not the active form.
+            // on the first message that arrives after it has lost activation.
             Application.AddMessageFilter(this);
         }
 
@@ -24,7 +24,13 @@ namespace NoteEditEngine
             {
                 if (Visible)
                 {
-                    if (ActiveForm == null || !ActiveForm.Equals(this))
+                    // Under X the drop-down becomes active late or never: until it has been active,
+                    // only a left click outside it closes it.
+                    if (ActiveForm == this)
+                    {
+                        m_bActivated = true;
+                    }
+                    else if (m_bActivated || (m.Msg == Win32API.WM_LBUTTONDOWN && !Bounds.Contains(Cursor.Position)))
                     {
                         Close();
                     }
@@ -66,6 +72,7 @@ namespace NoteEditEngine
         }
         #endregion
         private Color m_clrSelected;
+        private bool m_bActivated;
 
 
     }
