@@ -359,4 +359,25 @@ public class NoteEditEngineTests
             Assert.Equal(Color.FromArgb(192, 0, 0).ToArgb(), note.m_clrBKColor.ToArgb());
         });
     }
+
+    // Job: the chroma-key dialog's zoom bar keeps fit, -, +, the slider and the % label inside
+    // its width, and its buttons zoom.
+    [Fact]
+    public void ChromaKeyZoomBarButtonsLieInsideItAndZoom()
+    {
+        using (FrmChromaKey dlg = new FrmChromaKey())
+        {
+            dlg.SetSourceBitmap(new Bitmap(320, 240));
+            dlg.Show();
+            Pump();
+            ZoomCtrl zoom = (ZoomCtrl)dlg.Controls.Find("ZoomRatioCtrl", true).Single();
+            foreach (Control ctrl in zoom.Controls)
+                Assert.True(zoom.ClientRectangle.Contains(ctrl.Bounds), ctrl.Name + " " + ctrl.Bounds);
+            int nFit = zoom.Value;
+            ((Button)zoom.Controls.Find("ZoomInBtn", false).Single()).PerformClick();
+            Assert.True(zoom.Value > nFit);
+            ((Button)zoom.Controls.Find("ZoomFitBtn", false).Single()).PerformClick();
+            Assert.Equal(nFit, zoom.Value);
+        }
+    }
 }

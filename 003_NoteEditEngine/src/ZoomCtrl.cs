@@ -272,7 +272,7 @@ namespace NoteEditEngine
             // ZoomCtrl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Controls.Add(this.ZoomSlider);
             this.Controls.Add(this.ZoomFitBtn);
             this.Controls.Add(this.ZoomInBtn);
