@@ -380,4 +380,16 @@ public class NoteEditEngineTests
             Assert.Equal(nFit, zoom.Value);
         }
     }
+
+    // Job: the chroma-key dialog has a title, labels, buttons and view choices.
+    [Fact]
+    public void ChromaKeyDialogShowsItsTexts()
+    {
+        using (FrmChromaKey dlg = new FrmChromaKey())
+        {
+            ComboBox combo = (ComboBox)dlg.Controls.Find("comboBox1", true).Single();
+            string[] arrText = new[] { "SourceLbl", "ResultLbl", "OKBtn", "CancelBtn" }.Select(s => dlg.Controls.Find(s, true).Single().Text).ToArray();
+            Assert.DoesNotContain("", arrText.Concat(new[] { dlg.Text, (string)combo.Items[0], (string)combo.Items[1] }));
+        }
+    }
 }
