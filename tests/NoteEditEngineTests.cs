@@ -64,6 +64,34 @@ public class NoteEditEngineTests
         return note;
     }
 
+    // Opens the property dialog of the selected note, runs the step in it and closes it.
+    private static void InPropertyDialog(Canvas canvas, Action<FrmNoteProperty> step)
+    {
+        using (Timer timer = new Timer { Interval = 100 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
+                if (dlg == null || !dlg.Visible)
+                    return;
+                timer.Stop();
+                step(dlg);
+                dlg.Close();
+            };
+            timer.Start();
+            canvas.ClickItem("ObjPropertyItem");
+        }
+    }
+
+    private static void Pump()
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(20);
+        }
+    }
+
     // Job: the text tool draws a text box and the characters typed then go into it.
     [Fact]
     public void TypedCharactersGoIntoTheNewTextBox()
@@ -271,20 +299,7 @@ public class NoteEditEngineTests
             int finished = 0;
             canvas.OnNoteAdjustFinished += (s, e) => finished++;
 
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
-                    if (dlg == null || !dlg.Visible)
-                        return;
-                    timer.Stop();
-                    ((NumericUpDown)dlg.Controls.Find("BorderWidthUpDown", true).Single()).Value = 7;
-                    dlg.Close();
-                };
-                timer.Start();
-                canvas.ClickItem("ObjPropertyItem");
-            }
+            InPropertyDialog(canvas, dlg => ((NumericUpDown)dlg.Controls.Find("BorderWidthUpDown", true).Single()).Value = 7);
 
             Assert.Equal(7, note.m_nBorderWidth);
             Assert.Equal(1, finished);
@@ -307,5 +322,74 @@ public class NoteEditEngineTests
             Assert.True(canvas.Menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "ObjPropertyItem").Available);
             canvas.Menu.Close();
         });
+    }
+
+    // Job: a swatch of the property dialog's colour drop-down shows its colour and, clicked, gives
+    // the note that fill. The drop-down stays open meanwhile, though under X it is not yet active.
+    [Fact]
+    public void PickedSwatchColourFillsTheNote()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            CNoteRect note = AddRect(canvas, 96, 96, 192, 192, Color.White);
+            canvas.Press(120, 120);
+            canvas.Release(120, 120);
+            Color painted = Color.Empty;
+            Rectangle rcSwatch = Rectangle.Empty, rcLabel = Rectangle.Empty;
+            InPropertyDialog(canvas, dlg =>
+            {
+                ((Button)dlg.Controls.Find("FillColorBtn", true).Single()).PerformClick();
+                Pump();
+                PowerPointColorPickerDropDown picker = Application.OpenForms.OfType<PowerPointColorPickerDropDown>().FirstOrDefault();
+                if (picker == null)
+                    return;
+                Control swatch = picker.Controls.Find("ColorBtn06", true).Single();
+                rcSwatch = swatch.Bounds;
+                rcLabel = picker.Controls.Find("StandardColorLbl", true).Single().Bounds;
+                using (Bitmap bmp = new Bitmap(swatch.Width, swatch.Height))
+                {
+                    swatch.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                    painted = bmp.GetPixel(bmp.Width / 2, bmp.Height / 2);
+                }
+                ((Button)swatch).PerformClick();
+            });
+
+            Assert.Equal(Color.FromArgb(192, 0, 0).ToArgb(), painted.ToArgb());
+            Assert.True(rcLabel.Bottom <= rcSwatch.Top, rcLabel + " covers " + rcSwatch);
+            Assert.Equal(Color.FromArgb(192, 0, 0).ToArgb(), note.m_clrBKColor.ToArgb());
+        });
+    }
+
+    // Job: the chroma-key dialog's zoom bar keeps fit, -, +, the slider and the % label inside
+    // its width, and its buttons zoom.
+    [Fact]
+    public void ChromaKeyZoomBarButtonsLieInsideItAndZoom()
+    {
+        using (FrmChromaKey dlg = new FrmChromaKey())
+        {
+            dlg.SetSourceBitmap(new Bitmap(320, 240));
+            dlg.Show();
+            Pump();
+            ZoomCtrl zoom = (ZoomCtrl)dlg.Controls.Find("ZoomRatioCtrl", true).Single();
+            foreach (Control ctrl in zoom.Controls)
+                Assert.True(zoom.ClientRectangle.Contains(ctrl.Bounds), ctrl.Name + " " + ctrl.Bounds);
+            int nFit = zoom.Value;
+            ((Button)zoom.Controls.Find("ZoomInBtn", false).Single()).PerformClick();
+            Assert.True(zoom.Value > nFit);
+            ((Button)zoom.Controls.Find("ZoomFitBtn", false).Single()).PerformClick();
+            Assert.Equal(nFit, zoom.Value);
+        }
+    }
+
+    // Job: the chroma-key dialog has a title, labels, buttons and view choices.
+    [Fact]
+    public void ChromaKeyDialogShowsItsTexts()
+    {
+        using (FrmChromaKey dlg = new FrmChromaKey())
+        {
+            ComboBox combo = (ComboBox)dlg.Controls.Find("comboBox1", true).Single();
+            string[] arrText = new[] { "SourceLbl", "ResultLbl", "OKBtn", "CancelBtn" }.Select(s => dlg.Controls.Find(s, true).Single().Text).ToArray();
+            Assert.DoesNotContain("", arrText.Concat(new[] { dlg.Text, (string)combo.Items[0], (string)combo.Items[1] }));
+        }
     }
 }
