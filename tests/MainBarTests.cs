@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -107,12 +108,7 @@ public class MainBarTests
     {
         WithWindow((frm, canvas) =>
         {
-            string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "clip.mp4");
-            Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=64x48:rate=10 -t 1.5 -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
-            PickFile(strVideo);
-            Click(frm, "mnuVideo");
-
-            CNoteVideo note = Assert.IsType<CNoteVideo>(Assert.Single(canvas.m_listNote));
+            CNoteVideo note = ImportVideo(frm, canvas);
             Assert.Equal(new[] { 64, 48, 1500 }, new[] { note.m_nSrcWidth, note.m_nSrcHeight, note.m_nVideoDuration });
             Assert.Equal(Color.DimGray.ToArgb(), note.m_bmpThumbnail.GetPixel(32, 24).ToArgb());
             Assert.True(File.Exists(Path.Combine(note.m_strReferencePath, note.m_strFilePath)));
@@ -181,6 +177,35 @@ public class MainBarTests
                 Assert.Equal(bMedia, menu.Items.Cast<ToolStripItem>().Single(i => i.Name == "TeacherVideoHideItem").Available);
                 menu.Close();
             }
+        });
+    }
+
+    // Job: Volume… of a video note opens its dialog at the canvas's bottom-right corner; the
+    // volume set there is kept on the note and saved.
+    [Fact]
+    public void VolumeOfAVideoNoteIsSetInItsDialogAndSaved()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            CNoteVideo note = ImportVideo(frm, canvas);
+            Point ptDialogCorner = Point.Empty;
+            Answer(dlg =>
+            {
+                ptDialogCorner = dlg.Location + dlg.Size;
+                TrackBar slider = (TrackBar)dlg.Controls.Find("VolumeSlider", true)[0];
+                slider.Value = 50;
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                dlg.Close();
+            });
+            ClickNoteMenu(canvas, note, "AudioVolumeItem");
+            Assert.Equal(canvas.PointToScreen(new Point(canvas.Width, canvas.Height)), ptDialogCorner);
+            Assert.Equal(0.5f, note.m_fAudioVolume);
+
+            Click(frm, "mnuSave");
+            XmlDocument xd = new XmlDocument();
+            using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+                xd.Load(za.GetEntry("project.fsp").Open());
+            Assert.Equal("0.5", ((XmlElement)xd.SelectSingleNode("powercam/project/objects/object")).GetAttribute("AudioVolume"));
         });
     }
 
@@ -290,6 +315,34 @@ public class MainBarTests
         Mouse(canvas, "OnMouseMove", 200, 160, MouseButtons.Left);
         Mouse(canvas, "OnMouseUp", 200, 160, MouseButtons.Left);
         return note;
+    }
+
+    /// <summary>
+    /// Imports a video made with ffmpeg through the video tool; gives its note.
+    /// </summary>
+    private static CNoteVideo ImportVideo(Form frm, BaseEditWnd canvas)
+    {
+        string strVideo = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "clip.mp4");
+        Process.Start(new ProcessStartInfo("ffmpeg", "-v quiet -f lavfi -i testsrc=size=64x48:rate=10 -t 1.5 -pix_fmt yuv420p \"" + strVideo + "\"") { UseShellExecute = false }).WaitForExit();
+        PickFile(strVideo);
+        Click(frm, "mnuVideo");
+        return Assert.IsType<CNoteVideo>(canvas.m_listNote.Last());
+    }
+
+    /// <summary>
+    /// Right-clicks the middle of the note and picks the item of the canvas's menu.
+    /// </summary>
+    private static void ClickNoteMenu(BaseEditWnd canvas, CNoteObject note, string strItem)
+    {
+        float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
+        int x = (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y = (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale);
+        Mouse(canvas, "OnMouseDown", x, y, MouseButtons.Right);
+        Mouse(canvas, "OnMouseUp", x, y, MouseButtons.Right);
+        ContextMenuStrip menu = (ContextMenuStrip)typeof(BaseEditWnd).GetField("mnuContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas);
+        ToolStripItem item = menu.Items[strItem];
+        Assert.True(item.Available, strItem);
+        menu.Close();
+        item.PerformClick();
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)

@@ -556,10 +556,8 @@ namespace NoteEditEngine
                 m_frmAudioVolume.FormClosed += new FormClosedEventHandler(AudioVolume_FormClosed);
                 m_frmAudioVolume.OnVolumeChanged += new EventHandler(OnAudioVolume_VolumeChanged);
             }
-            // Puts the dialog at the bottom-right corner of this control. this.Right and
-            // this.Bottom are in the parent's coordinates, but they are converted with this
-            // control's PointToScreen.
-            Point myPoint = this.PointToScreen(new Point(this.Right, this.Bottom));
+            // Puts the dialog at the bottom-right corner of this control.
+            Point myPoint = this.PointToScreen(new Point(this.Width, this.Height));
             myPoint.X -= m_frmAudioVolume.Width;
             myPoint.Y -= m_frmAudioVolume.Height;
             m_frmAudioVolume.Location = myPoint;

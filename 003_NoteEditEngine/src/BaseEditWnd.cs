@@ -114,9 +114,10 @@ namespace NoteEditEngine
         public CNoteGrid m_curSnapGrid = null;
 
         /// <summary>
-        /// Static, so one volume form is built with the class and reused by every edit window.
+        /// Static, so every edit window reaches the open volume dialog. It is built when the volume
+        /// item is chosen and cleared when it closes.
         /// </summary>
-        protected static FrmAudioVolume m_frmAudioVolume = new FrmAudioVolume();
+        protected static FrmAudioVolume m_frmAudioVolume = null;
         #endregion
 
         #region Clean up any resources being used.
