@@ -209,6 +209,31 @@ public class MainBarTests
         });
     }
 
+    // Job: in media edit mode Delete keyframe leaves a picture note as it is, and takes away the
+    // keyframe a video note got from Hide.
+    [Fact]
+    public void DeleteKeyframeSparesAPictureAndActsOnAVideo()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            Click(frm, "mnuMediaEditMode");
+            string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "pic.png");
+            new Bitmap(40, 30).Save(strPng);
+            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
+            PickFile(strPng);
+            Click(frm, "mnuImage");
+            ClickNoteMenu(canvas, Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote)), "DeleteTeacherKeyframeItem");
+
+            CNoteVideo note = ImportVideo(frm, canvas);
+            // The time a player would stand at: past the note's start, a change is a keyframe.
+            canvas.SetCurPos(1000, 0, int.MaxValue);
+            ClickNoteMenu(canvas, note, "TeacherVideoHideItem");
+            Assert.Single(note.m_listPosInfo);
+            ClickNoteMenu(canvas, note, "DeleteTeacherKeyframeItem");
+            Assert.Empty(note.m_listPosInfo);
+        });
+    }
+
     // Job: "edit themes" runs ThemeEditor on the project with this working folder and the themes
     // in use, waits for it, and takes back the themes and images it saved into the project file.
     [Fact]

@@ -129,7 +129,10 @@ namespace NoteEditEngine
             {
                 m_curUndoMgr.CheckInUndo(1, null);
             }
-            ((CNoteMultiPos)m_curEditNote).DeleteKeyFrame(m_nCurPos);
+            if (m_curEditNote is CNoteMultiPos)
+            {
+                ((CNoteMultiPos)m_curEditNote).DeleteKeyFrame(m_nCurPos);
+            }
             if (m_curEditNote is CNoteFsPlayer)
             {
                 if (this.FsPositionResetExecuted != null)
