@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -398,6 +399,62 @@ public class MainBarTests
             + "<posinfo left=\"100\" top=\"100\" right=\"420\" bottom=\"340\" status=\"0\" time=\"0\" /></object>");
     }
 
+    // Job: Volume… of a video note opens its dialog at the canvas's bottom-right corner; the
+    // volume set there is kept on the note and saved.
+    [Fact]
+    public void VolumeOfAVideoNoteIsSetInItsDialogAndSaved()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            ImportVideo(frm, "clip.mp4", "64x48", "1.5");
+            CNoteVideo note = (CNoteVideo)canvas.m_listNote.Last();
+            Point ptDialogCorner = Point.Empty;
+            Answer(dlg =>
+            {
+                ptDialogCorner = dlg.Location + dlg.Size;
+                TrackBar slider = (TrackBar)dlg.Controls.Find("VolumeSlider", true)[0];
+                slider.Value = 50;
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                dlg.Close();
+            });
+            ClickNoteMenu(canvas, note, "AudioVolumeItem");
+            Assert.Equal(canvas.PointToScreen(new Point(canvas.Width, canvas.Height)), ptDialogCorner);
+            Assert.Equal(0.5f, note.m_fAudioVolume);
+
+            Click(frm, "mnuSave");
+            XmlDocument xd = new XmlDocument();
+            using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
+                xd.Load(za.GetEntry("project.fsp").Open());
+            Assert.Equal("0.5", ((XmlElement)xd.SelectSingleNode("powercam/project/objects/object")).GetAttribute("AudioVolume"));
+        });
+    }
+
+    // Job: in media edit mode Delete keyframe leaves a picture note as it is, and takes away the
+    // keyframe a video note got from Hide.
+    [Fact]
+    public void DeleteKeyframeSparesAPictureAndActsOnAVideo()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            Click(frm, "mnuMediaEditMode");
+            string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "pic.png");
+            new Bitmap(40, 30).Save(strPng);
+            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
+            PickFile(strPng);
+            Click(frm, "mnuImage");
+            ClickNoteMenu(canvas, Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote)), "DeleteTeacherKeyframeItem");
+
+            ImportVideo(frm, "clip.mp4", "64x48", "1.5");
+            CNoteVideo note = (CNoteVideo)canvas.m_listNote.Last();
+            // The time a player would stand at: past the note's start, a change is a keyframe.
+            canvas.SetCurPos(1000, 0, int.MaxValue);
+            ClickNoteMenu(canvas, note, "TeacherVideoHideItem");
+            Assert.Single(note.m_listPosInfo);
+            ClickNoteMenu(canvas, note, "DeleteTeacherKeyframeItem");
+            Assert.Empty(note.m_listPosInfo);
+        });
+    }
+
     // Job: "edit themes" runs ThemeEditor on the project with this working folder and the themes
     // in use, waits for it, and takes back the themes and images it saved into the project file.
     [Fact]
@@ -545,6 +602,17 @@ public class MainBarTests
             canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
             return bmp.GetPixel((int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale));
         }
+    }
+
+    /// <summary>
+    /// Right-clicks the middle of the note and picks the item of the canvas's menu.
+    /// </summary>
+    private static void ClickNoteMenu(BaseEditWnd canvas, CNoteObject note, string strItem)
+    {
+        float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
+        ToolStripItem item = NoteMenuItem(canvas, (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale), strItem);
+        Assert.True(item.Available, strItem);
+        item.PerformClick();
     }
 
     private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)
