@@ -42,8 +42,9 @@ namespace DalvoTro
         private IocxPlayer m_player;
 
         /// <summary>
-        /// Note lists of the canvas (NoteListBuff) before each check-in, and
-        /// those undone since the last one.
+        /// Note lists of the canvas before each check-in, and those undone since the last one,
+        /// saved for the project: the videos' thumbnails, which parsing them again needs, are
+        /// written beside them.
         /// </summary>
         private Stack<string> m_stackUndo = new Stack<string>();
         private Stack<string> m_stackRedo = new Stack<string>();
@@ -150,38 +151,19 @@ namespace DalvoTro
         }
 
         /// <summary>
-        /// The notes replace the objects element of project.fsp. Every save of the open project
+        /// The notes, saved for the project (the videos' thumbnails written beside them), replace
+        /// the objects element of project.fsp. Every save of the open project
         /// (Global.SaveOpenProject) asks for this first.
         /// </summary>
         private void PutNotesIntoFsp()
         {
             EndCrop();
+            XmlDocument xdNotes = new XmlDocument();
+            xdNotes.LoadXml(EditNoteWnd.SaveNoteListBuff(true));
             XmlElement xeProject = Global.Fsp.XmlDoc.DocumentElement["project"];
             if (xeProject["objects"] != null)
                 xeProject.RemoveChild(xeProject["objects"]);
-            xeProject.AppendChild(DumpNotes(Global.Fsp.XmlDoc));
-        }
-
-        /// <summary>
-        /// The canvas's notes as SaveNoteListBuff writes them, but saved for the project: the videos'
-        /// thumbnails are written beside them, as parsing the notes again needs them.
-        /// </summary>
-        private XmlElement DumpNotes(XmlDocument xd)
-        {
-            XmlElement xeObjects = xd.CreateElement("objects");
-            xeObjects.SetAttribute("ver", Application.ProductVersion);
-            foreach (List<CNoteObject> listNote in new[] { EditNoteWnd.m_listThemeBK, EditNoteWnd.m_listMainRole, EditNoteWnd.m_listNote, EditNoteWnd.m_listTopMost })
-                BaseEditWnd.DumpNoteToXml(xd, listNote, xeObjects, false, true);
-            return xeObjects;
-        }
-
-        /// <summary>
-        /// The notes of the canvas as an undo step keeps them.
-        /// </summary>
-        private string NoteListBuff()
-        {
-            XmlDocument xd = new XmlDocument();
-            return xd.AppendChild(DumpNotes(xd)).OuterXml;
+            xeProject.AppendChild(Global.Fsp.XmlDoc.ImportNode(xdNotes.DocumentElement, true));
         }
 
         /// <summary>
@@ -260,7 +242,7 @@ namespace DalvoTro
             EndCrop();
             if (stackFrom.Count == 0)
                 return;
-            stackTo.Push(NoteListBuff());
+            stackTo.Push(EditNoteWnd.SaveNoteListBuff(true));
             XmlDocument xd = new XmlDocument();
             xd.LoadXml(stackFrom.Pop());
             LoadNotes(xd, "");
@@ -284,7 +266,7 @@ namespace DalvoTro
             CNoteObject note = EditNoteWnd.GetSelectedNote();
             if (note == null)
                 return;
-            string strBefore = NoteListBuff();
+            string strBefore = EditNoteWnd.SaveNoteListBuff(true);
             using (FrmAniSetting dlg = new FrmAniSetting(bStartAni, note))
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK)
@@ -407,7 +389,7 @@ namespace DalvoTro
         /// </summary>
         public void CheckInUndo(int nType, object extraInfo = null)
         {
-            m_stackUndo.Push(NoteListBuff());
+            m_stackUndo.Push(EditNoteWnd.SaveNoteListBuff(true));
             m_stackRedo.Clear();
         }
 

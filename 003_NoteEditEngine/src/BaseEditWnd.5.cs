@@ -800,9 +800,9 @@ namespace NoteEditEngine
 
         /// <summary>
         /// This builds the same XML as SaveNoteList but returns it as a string instead of writing a
-        /// file.
+        /// file. Saved for the project, the videos' thumbnails are written beside them.
         /// </summary>
-        public string SaveNoteListBuff()
+        public string SaveNoteListBuff(bool bForSaveProject = false)
         {
             XmlDocument xmlDoc = new XmlDocument();          //XmlDocument 클래스 객체화
 
@@ -812,10 +812,10 @@ namespace NoteEditEngine
             XmlElement xe1 = xmlDoc.CreateElement("objects");
             xe1.SetAttribute("ver", Application.ProductVersion);   //ProdunctVersion으로 버전정보를 Save한다.
             xmlDoc.AppendChild(xe1);
-            DumpNoteToXml(xmlDoc, m_listThemeBK, xe1, false, false, -1);
-            DumpNoteToXml(xmlDoc, m_listMainRole, xe1, false, false, -1);
-            DumpNoteToXml(xmlDoc, m_listNote, xe1, false, false, -1);
-            DumpNoteToXml(xmlDoc, m_listTopMost, xe1, false, false, -1);   //각 목록의 Notes항목들을 모두 Save한다.
+            DumpNoteToXml(xmlDoc, m_listThemeBK, xe1, false, bForSaveProject, -1);
+            DumpNoteToXml(xmlDoc, m_listMainRole, xe1, false, bForSaveProject, -1);
+            DumpNoteToXml(xmlDoc, m_listNote, xe1, false, bForSaveProject, -1);
+            DumpNoteToXml(xmlDoc, m_listTopMost, xe1, false, bForSaveProject, -1);   //각 목록의 Notes항목들을 모두 Save한다.
 
             // OuterXml includes the declaration node appended above.
             return xmlDoc.OuterXml;
