@@ -83,7 +83,7 @@ public class NoteEditEngineTests
         }
     }
 
-    private static void Pump()
+    internal static void Pump()
     {
         for (int i = 0; i < 20; i++)
         {

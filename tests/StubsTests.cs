@@ -31,11 +31,7 @@ public class StubsTests
                 dlg.SetSourceBitmap(bmp);
                 dlg.Show();
                 dlg.Refresh();
-                for (int i = 0; i < 20; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
+                NoteEditEngineTests.Pump();
 
                 Rectangle rcSource = (Rectangle)Call(dlg, "GetLeftRealPos");
                 Call(dlg, "FrmChromaKey_MouseDown", dlg, new MouseEventArgs(MouseButtons.Left, 1, rcSource.Left + 3, rcSource.Top + 3, 0));
