@@ -83,10 +83,12 @@ namespace DalvoTro
             // end, so its notes keep their own length.
             EditNoteWnd.SetCurPos(0, 0, Global.Fsp.Duration > 0 ? Global.Fsp.Duration : int.MaxValue);
             LoadNotes(Global.Fsp.XmlDoc, "powercam/project/");
-            // The player gets the media that the notes it feeds name, as it gets a video being imported;
-            // the teacher's last, as the teacher's note takes its size from the player.
-            foreach (CNoteMultiPos note in EditNoteWnd.m_listMainRole.Concat(EditNoteWnd.m_listNote).Concat(EditNoteWnd.m_listTopMost).OfType<CNoteMultiPos>().OrderBy(n => n is CNoteTeacher))
-                m_player.SetFile(note.m_strReferencePath + "\\" + note.m_strFilePath);
+            // The player holds one file: it gets the media that a note it feeds names, as it gets a
+            // video being imported; the teacher's where there is one, as the teacher's note takes its
+            // size from the player.
+            CNoteMultiPos notePlayed = EditNoteWnd.m_listMainRole.Concat(EditNoteWnd.m_listNote).Concat(EditNoteWnd.m_listTopMost).OfType<CNoteMultiPos>().OrderBy(n => n is CNoteTeacher).LastOrDefault();
+            if (notePlayed != null)
+                m_player.SetFile(notePlayed.m_strReferencePath + "\\" + notePlayed.m_strFilePath);
             Global.PutNotesIntoFsp = PutNotesIntoFsp;
             frmMainBar_Resize(this, EventArgs.Empty);
         }
