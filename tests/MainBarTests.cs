@@ -146,12 +146,12 @@ public class MainBarTests
             MethodInfo cmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
             Action<string> type = s => { foreach (char c in s) keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs(c) }); };
             type("Hello\rWorld");
-            Mouse(canvas, "OnMouseDown", 600, 400, MouseButtons.Left);
-            Mouse(canvas, "OnMouseUp", 600, 400, MouseButtons.Left);
+            ThemeEditorTests.Mouse(canvas, "OnMouseDown", MouseButtons.Left, 600, 400);
+            ThemeEditorTests.Mouse(canvas, "OnMouseUp", MouseButtons.Left, 600, 400);
 
             // The click falls between H and e; each key's initial is typed where it put the caret.
-            Mouse(canvas, "OnMouseDown", 115, 114, MouseButtons.Left);
-            Mouse(canvas, "OnMouseUp", 115, 114, MouseButtons.Left);
+            ThemeEditorTests.Mouse(canvas, "OnMouseDown", MouseButtons.Left, 115, 114);
+            ThemeEditorTests.Mouse(canvas, "OnMouseUp", MouseButtons.Left, 115, 114);
             type("1");
             foreach (Keys key in new[] { Keys.Down, Keys.Home, Keys.Up, Keys.End })
             {
@@ -335,9 +335,9 @@ public class MainBarTests
             float fScale = (float)canvas.Width / NoteEditUtility.nSlideCanvasWidth;
             int y = (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale);
             Click(frm, "mnuCrop");
-            Mouse(canvas, "OnMouseDown", (int)(note.m_rcRect.right * fScale), y, MouseButtons.Left);
-            Mouse(canvas, "OnMouseMove", (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y, MouseButtons.Left);
-            Mouse(canvas, "OnMouseUp", (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y, MouseButtons.Left);
+            ThemeEditorTests.Mouse(canvas, "OnMouseDown", MouseButtons.Left, (int)(note.m_rcRect.right * fScale), y);
+            ThemeEditorTests.Mouse(canvas, "OnMouseMove", MouseButtons.Left, (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y);
+            ThemeEditorTests.Mouse(canvas, "OnMouseUp", MouseButtons.Left, (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), y);
             Click(frm, "mnuCrop");
 
             Assert.Equal(new RectangleF(0, 0, 200, 300), note.GetSavedCrop(0));
@@ -559,10 +559,10 @@ public class MainBarTests
     internal static CNoteObject Draw(Form frm, BaseEditWnd canvas, string strTool)
     {
         Click(frm, strTool);
-        Mouse(canvas, "OnMouseDown", 100, 100, MouseButtons.Left);
+        ThemeEditorTests.Mouse(canvas, "OnMouseDown", MouseButtons.Left, 100, 100);
         CNoteObject note = canvas.GetSelectedNote();
-        Mouse(canvas, "OnMouseMove", 200, 160, MouseButtons.Left);
-        Mouse(canvas, "OnMouseUp", 200, 160, MouseButtons.Left);
+        ThemeEditorTests.Mouse(canvas, "OnMouseMove", MouseButtons.Left, 200, 160);
+        ThemeEditorTests.Mouse(canvas, "OnMouseUp", MouseButtons.Left, 200, 160);
         return note;
     }
 
@@ -572,8 +572,8 @@ public class MainBarTests
     private static ToolStripItem NoteMenuItem(BaseEditWnd canvas, int x, int y, string strItem)
     {
         ContextMenuStrip menu = (ContextMenuStrip)typeof(BaseEditWnd).GetField("mnuContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas);
-        Mouse(canvas, "OnMouseDown", x, y, MouseButtons.Right);
-        Mouse(canvas, "OnMouseUp", x, y, MouseButtons.Right);
+        ThemeEditorTests.Mouse(canvas, "OnMouseDown", MouseButtons.Right, x, y);
+        ThemeEditorTests.Mouse(canvas, "OnMouseUp", MouseButtons.Right, x, y);
         Assert.True(menu.Visible);
         menu.Close();
         return menu.Items.Cast<ToolStripItem>().Single(i => i.Name == strItem);
@@ -613,11 +613,6 @@ public class MainBarTests
         ToolStripItem item = NoteMenuItem(canvas, (int)((note.m_rcRect.left + note.m_rcRect.right) / 2 * fScale), (int)((note.m_rcRect.top + note.m_rcRect.bottom) / 2 * fScale), strItem);
         Assert.True(item.Available, strItem);
         item.PerformClick();
-    }
-
-    private static void Mouse(BaseEditWnd canvas, string strEvent, int x, int y, MouseButtons button)
-    {
-        typeof(Control).GetMethod(strEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canvas, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
     }
 
     /// <summary>
