@@ -227,6 +227,31 @@ public class MainBarTests
         });
     }
 
+    // Job: Change Picture... draws the new picture at once, also when it has the old one's size.
+    [Fact]
+    public void ChangePictureDrawsTheNewPictureOfTheSameSize()
+    {
+        WithWindow((frm, canvas) =>
+        {
+            string strDir = Path.GetDirectoryName(Global.SingleProjectFile);
+            foreach (Color clr in new[] { Color.Blue, Color.Yellow })
+                using (Bitmap bmp = new Bitmap(20, 10))
+                {
+                    Graphics.FromImage(bmp).Clear(clr);
+                    bmp.Save(Path.Combine(strDir, clr.Name + ".png"));
+                }
+            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = strDir;
+            PickFile(Path.Combine(strDir, "Blue.png"));
+            Click(frm, "mnuImage");
+            CNoteImage note = (CNoteImage)canvas.m_listNote[0];
+            Assert.Equal(Color.Blue.ToArgb(), DrawnCentre(canvas, note).ToArgb());
+
+            PickFile(Path.Combine(strDir, "Yellow.png"));
+            ClickNoteMenu(canvas, note, "ChangePicItem");
+            Assert.Equal(Color.Yellow.ToArgb(), DrawnCentre(canvas, note).ToArgb());
+        });
+    }
+
     // Job: the video tool imports the picked video with the size, length and first frame the
     // player gives, and the canvas draws it through the player.
     [Fact]

@@ -774,13 +774,16 @@ namespace NoteEditEngine
                 bmpSrc.Save(fs, ImageFormat.Png);
 
             // A copy of the bitmap is kept and the loaded one is disposed. A Bitmap built from a
-            // file keeps that file locked until it is disposed.
+            // file keeps that file locked until it is disposed. The note's drawn caches of the old
+            // picture go first, else a picture of the same size keeps drawing the old one.
+            noteImg.ClearCache();
             noteImg.m_bmpSrc = new Bitmap((Image)bmpSrc);
             bmpSrc.Dispose();
 
             // Only the file name is stored. The path is resolved against the reference path, as in
             // SaveAsPictureItem_Click.
             noteImg.m_strFilePath = Path.GetFileName(strImgDate);
+            Invalidate();
         }
 
         private void SaveAsPictureItem_Click(object sender, EventArgs e)
