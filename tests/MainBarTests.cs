@@ -218,9 +218,7 @@ public class MainBarTests
         {
             string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "pic.png");
             new Bitmap(40, 30).Save(strPng);
-            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
-            PickFile(strPng);
-            Click(frm, "mnuImage");
+            ImportPicture(frm, canvas, strPng);
 
             CNoteImage note = Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote));
             Assert.True(File.Exists(Path.Combine(Global.ProjectFolder, "images", note.m_strFilePath)));
@@ -240,9 +238,7 @@ public class MainBarTests
                     Graphics.FromImage(bmp).Clear(clr);
                     bmp.Save(Path.Combine(strDir, clr.Name + ".png"));
                 }
-            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = strDir;
-            PickFile(Path.Combine(strDir, "Blue.png"));
-            Click(frm, "mnuImage");
+            ImportPicture(frm, canvas, Path.Combine(strDir, "Blue.png"));
             CNoteImage note = (CNoteImage)canvas.m_listNote[0];
             Assert.Equal(Color.Blue.ToArgb(), DrawnCentre(canvas, note).ToArgb());
 
@@ -351,9 +347,7 @@ public class MainBarTests
                 g.FillRectangle(Brushes.Red, 0, 0, 200, 300);
                 bmp.Save(strPng);
             }
-            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
-            PickFile(strPng);
-            Click(frm, "mnuImage");
+            ImportPicture(frm, canvas, strPng);
             CNoteImage note = Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote));
             canvas.Refresh();
 
@@ -464,9 +458,7 @@ public class MainBarTests
             Click(frm, "mnuMediaEditMode");
             string strPng = Path.Combine(Path.GetDirectoryName(Global.SingleProjectFile), "pic.png");
             new Bitmap(40, 30).Save(strPng);
-            ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
-            PickFile(strPng);
-            Click(frm, "mnuImage");
+            ImportPicture(frm, canvas, strPng);
             ClickNoteMenu(canvas, Assert.IsType<CNoteImage>(Assert.Single(canvas.m_listNote)), "DeleteTeacherKeyframeItem");
 
             ImportVideo(frm, "clip.mp4", "64x48", "1.5");
@@ -602,6 +594,17 @@ public class MainBarTests
         Assert.True(menu.Visible);
         menu.Close();
         return menu.Items.Cast<ToolStripItem>().Single(i => i.Name == strItem);
+    }
+
+    /// <summary>
+    /// Inserts the picture with the picture tool, picked in the canvas's image dialog, which
+    /// starts in the picture's folder.
+    /// </summary>
+    private static void ImportPicture(Form frm, BaseEditWnd canvas, string strPng)
+    {
+        ((OpenFileDialog)typeof(BaseEditWnd).GetField("OpenImageDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canvas)).InitialDirectory = Path.GetDirectoryName(strPng);
+        PickFile(strPng);
+        Click(frm, "mnuImage");
     }
 
     /// <summary>
