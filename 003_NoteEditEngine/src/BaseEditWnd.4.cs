@@ -158,8 +158,9 @@ namespace NoteEditEngine
                             {
                                 // nCurSel is reset here because it must walk m_listOriginalNote in
                                 // the same order the selected objects were snapshotted. These
-                                // loops skip m_listMainRole, while FindSelectIndexInOriginalNote
-                                // and HandleMouseMoveToAdjustObj do count it.
+                                // loops do not snap m_listMainRole, but still count its selected
+                                // objects, as FindSelectIndexInOriginalNote and
+                                // HandleMouseMoveToAdjustObj do.
                                 nCurSel = 0;
 
                                 foreach (CNoteObject note in m_listThemeBK)
@@ -212,6 +213,11 @@ namespace NoteEditEngine
 
                                         nCurSel++;
                                     }
+                                }
+                                foreach (CNoteObject note in m_listMainRole)
+                                {
+                                    if (note.m_bSelected)
+                                        nCurSel++;
                                 }
                                 foreach (CNoteObject note in m_listNote)
                                 {
