@@ -114,15 +114,16 @@ namespace NoteEditEngine
 
 	            Form mainForm = this.ParentForm;
 	            // The main form is disabled while the copy runs and then restored to its earlier
-	            // state, not forced back on. If File.Copy throws, the form stays disabled and the
-	            // status window stays open.
+	            // state, not forced back on, and the status window is closed, even if File.Copy
+	            // throws.
 	            bool bEnabled = mainForm.Enabled;
 	            mainForm.Enabled = false;
 
 	            FrmStatus frmStatus = new FrmStatus(Lang.GetResource("NoteEditor", "ImportingVideo", ""), true);
 	            frmStatus.Show();
 	            frmStatus.Refresh();
-
+	            try
+	            {
 	            // The undo checkpoint is taken before the note is added, so undo returns to the
 	            // state before the import.
 	            if (m_curUndoMgr != null)
@@ -172,8 +173,12 @@ namespace NoteEditEngine
 	            if (OnNoteVideoAdd != null)
 		            OnNoteVideoAdd(this, new EventArgs());
 
+	            }
+	            finally
+	            {
                 mainForm.Enabled = bEnabled;
 	            frmStatus.Close();           
+	            }
             }
             else if (m_EditMode == BaseEditWndEditMode.Edit_Normal)
                 this.Cursor = Cursors.Default;
