@@ -144,9 +144,10 @@ namespace NoteEditEngine
 
             if (note is CNoteTextBox)
             {
-                m_noteTextBox.CopyData(note);
-                m_noteTextBox.m_ntNoteText.m_strText = ""; // remove text
-                m_noteTextBox.m_strAlias = "";
+                CNoteTextBox noteTemplate = note.m_bLayoutObj ? m_noteLayoutTextBox : m_noteTextBox;
+                noteTemplate.CopyData(note);
+                noteTemplate.m_ntNoteText.m_strText = ""; // remove text
+                noteTemplate.m_strAlias = "";
 
             }
             else if (note is CNoteHighLighter)
