@@ -888,7 +888,11 @@ namespace NoteEditEngine
                 // Empty text counts as 0. The box takes at most three digits, so values up to 999
                 // are clamped to the slider range. Setting Value raises ValueChanged, which
                 // updates the label and the image.
-                int nValue = (tb.Text == "")? 0 : Convert.ToInt32(tb.Text);
+                int nValue = 0;
+                if (tb.Text != "" && !int.TryParse(tb.Text, out nValue))
+                {
+                    nValue = m_listTolerance[m_nCurrEditToleranceIndex].Value;
+                }
                 if (nValue > m_listTolerance[m_nCurrEditToleranceIndex].Maximum)
                 {
                     nValue = m_listTolerance[m_nCurrEditToleranceIndex].Maximum;
