@@ -137,7 +137,7 @@ namespace NoteEditEngine
         {
             // An empty field reads as 0 and is then raised to the minimum. The text is rewritten
             // only when the value was out of range.
-            m_nZoomRatio = txtZoomRatio.Text != "" ? Convert.ToInt32(txtZoomRatio.Text) : 0;
+            Int32.TryParse(txtZoomRatio.Text, out m_nZoomRatio);
             if (m_nZoomRatio > m_nMaxZoomRatio || m_nZoomRatio < m_nMinZoomRatio)
             {
                 m_nZoomRatio = Math.Min(m_nZoomRatio, m_nMaxZoomRatio);
@@ -158,7 +158,8 @@ namespace NoteEditEngine
         /// </summary>
         private void ApplyZoomWidth()
         {
-            int nZoomWidth = txtWidth.Text != "" ? Convert.ToInt32(txtWidth.Text) : 0;
+            int nZoomWidth;
+            Int32.TryParse(txtWidth.Text, out nZoomWidth);
             // For example, width 960 on a 1920 canvas gives 0.5, which is 50%.
             float fRatio = nZoomWidth / (float)NoteEditUtility.nSlideCanvasWidth;
             m_nZoomRatio = (int)Math.Round(fRatio * 100);
@@ -182,7 +183,8 @@ namespace NoteEditEngine
         /// </summary>
         private void ApplyZoomHeight()
         {
-            int nZoomHeight = txtHeight.Text != "" ? Convert.ToInt32(txtHeight.Text) : 0;
+            int nZoomHeight;
+            Int32.TryParse(txtHeight.Text, out nZoomHeight);
             // The same steps as ApplyZoomWidth, with height and width swapped.
             float fRatio = nZoomHeight / (float)NoteEditUtility.nSlideCanvasHeight;
             m_nZoomRatio = (int)Math.Round(fRatio * 100);
