@@ -417,7 +417,10 @@ namespace NoteEditEngine
 				}
 
 				Rectangle colorRect = new Rectangle(0, 12, 16, 4);
-				g.FillRectangle(bkColorBrush, colorRect);
+				if (bkColorBrush != null)
+				{
+					g.FillRectangle(bkColorBrush, colorRect);
+				}
 			}
 			TextOutlineColorBtn.Invalidate();
 		}
