@@ -27,6 +27,7 @@ namespace NoteEditEngine
             // is false, File.Move throws.
             if (LogFileWriter != null)
                 LogFileWriter.Close();
+            LogFileWriter = null;
             if (File.Exists(dstPath))
             {
                 if (overwrite)
