@@ -59,7 +59,7 @@ namespace NoteEditEngine.Notes
                     pen.CustomEndCap = pc;
             }
 
-            if (m_Shadow.Visible)
+            if (m_Shadow.Visible && path.PointCount > 0)
             {
                 RectangleF bounds = path.GetBounds(null, pen);
                 // The shadow is rendered from the stroked path, moved to the origin of a bitmap
