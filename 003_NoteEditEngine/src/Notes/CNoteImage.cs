@@ -172,6 +172,8 @@ namespace NoteEditEngine.Notes
                     // current bitmap.
                     if (m_bmpChromaKey == null || m_bmpChromaKey.Width != bmp.Width || m_bmpChromaKey.Height != bmp.Height)
                     {
+                        if (m_bmpChromaKey != null)
+                            m_bmpChromaKey.Dispose();
                         m_bmpChromaKey = new Bitmap(bmp.Width, bmp.Height, PixelFormat.Format32bppArgb);
                     }
                     BitmapData dataSrc = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, bmp.PixelFormat);
@@ -244,7 +246,7 @@ namespace NoteEditEngine.Notes
                                 ptsImage[1].X = ptsImage[0].X + rcDraw.Width;
                                 ptsImage[2].Y = ptsImage[2].Y + rcDraw.Height;
 
-                                g1.DrawImage(bmp, ptsImage, new Rectangle(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel, attributes);
+                                g1.DrawImage(bmp, ptsImage, BaseEditWnd.m_DrawMode == NoteDrawMode.Draw_Thumbnail ? m_rcSavedCrop : new RectangleF(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel, attributes);
                             }
                             if (m_nBorderWidth > 0)
                             {
@@ -318,6 +320,8 @@ namespace NoteEditEngine.Notes
                 m_nBorderWidth = imageSrc.m_nBorderWidth;
                 m_clrBorderColor = imageSrc.m_clrBorderColor;
                 m_BorderDashType = imageSrc.m_BorderDashType;
+                m_arrayChromaKeyInfo = imageSrc.m_arrayChromaKeyInfo == null ? null : (NoteEditApi.ChromaKeyInfo[])imageSrc.m_arrayChromaKeyInfo.Clone();
+                m_nChromaKeyColorSpaceType = imageSrc.m_nChromaKeyColorSpaceType;
                 // The bitmap and caches are not copied; the duplicate loads its own bitmap on
                 // first draw.
                 m_rcSavedCrop = imageSrc.m_rcSavedCrop;
