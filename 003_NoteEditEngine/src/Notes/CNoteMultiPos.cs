@@ -437,11 +437,11 @@ namespace NoteEditEngine.Notes
                 }
             }
             // Before the first keyframe, an Interpolation flag on it blends from the base
-            // rectangle. Progress is counted from time 0, not from m_nStartTime.
+            // rectangle. Progress is counted from m_nStartTime.
             if (m_listPosInfo.Count > 0 && m_listPosInfo[0].m_PrevEndAni == TypeOfNoteAni.Interpolation)
             {
-                int progress = (int)lCurTime;
-                int totalTime = m_listPosInfo[0].m_nTime;
+                int progress = (int)lCurTime - m_nStartTime;
+                int totalTime = m_listPosInfo[0].m_nTime - m_nStartTime;
 
                 return AreaInterpolation(m_rcRect, m_listPosInfo[0].m_rcRect, progress, totalTime);
             }
@@ -791,12 +791,12 @@ namespace NoteEditEngine.Notes
             {
                 return (InterpolateAlpha(255, 0, m_listPosInfo[0].m_nPrevEndAniDuration - (m_listPosInfo[0].m_nTime - nCurTime), m_listPosInfo[0].m_nPrevEndAniDuration));
             }
-            else if (m_listPosInfo.Count == 0 && (m_nEndTime - nCurTime) <= m_nEndAniDuration 
+            else if (m_listPosInfo.Count == 0 && m_nEndAniDuration > 0 && (m_nEndTime - nCurTime) <= m_nEndAniDuration 
                 && IsFadeTypeEffect(0, false))
             {
                 return (InterpolateAlpha(255, 0, m_nEndAniDuration - (m_nEndTime - nCurTime), m_nEndAniDuration));
             }
-            else if ((nCurTime - m_nStartTime) <= m_nStartAniDuration 
+            else if (m_nStartAniDuration > 0 && (nCurTime - m_nStartTime) <= m_nStartAniDuration 
                 && IsFadeTypeEffect(0, true))
             {
                 return (InterpolateAlpha(0, 255, nCurTime - m_nStartTime, m_nStartAniDuration));
@@ -981,8 +981,8 @@ namespace NoteEditEngine.Notes
             }
             if (m_listPosInfo.Count > 0 && m_listPosInfo[0].m_PrevEndAni == TypeOfNoteAni.Interpolation)
             {
-                int progress = (int)lCurTime;
-                int totalTime = m_listPosInfo[0].m_nTime;
+                int progress = (int)lCurTime - m_nStartTime;
+                int totalTime = m_listPosInfo[0].m_nTime - m_nStartTime;
 
                 return RectFInterpolation(m_rcSavedCrop, m_listPosInfo[0].m_rcSavedCrop, progress, totalTime);
             }
