@@ -77,10 +77,10 @@ namespace NoteEditEngine.Notes
         {
             rcResize.left = (int)Math.Floor(nOffsetX + rcSrc.X * fRatioX + 0.5f);
             // right and bottom are computed from the already rounded left and top, so in this
-            // overload the offset is added twice to right and bottom.
-            rcResize.right = (int)Math.Floor(nOffsetX + rcResize.left + rcSrc.Width * fRatioX + 0.5f);
+            // overload the offset is already included in right and bottom.
+            rcResize.right = (int)Math.Floor(rcResize.left + rcSrc.Width * fRatioX + 0.5f);
             rcResize.top = (int)Math.Floor(nOffsetY + rcSrc.Y * fRatioY + 0.5f);
-            rcResize.bottom = (int)Math.Floor(nOffsetY + rcResize.top + rcSrc.Height * fRatioY + 0.5f);
+            rcResize.bottom = (int)Math.Floor(rcResize.top + rcSrc.Height * fRatioY + 0.5f);
         }
 
         static public Pen GiveMeAPen(Color clr, float fWidth, NotePenDashType nDashType)
