@@ -376,7 +376,7 @@ namespace NoteEditEngine.Notes
             BitmapData bmpDataRead = source.LockBits(new Rectangle(0, 0, source.Width, source.Height),
                 ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             BitmapData bmpDataTemp = outputBmp.LockBits(new Rectangle(0, 0, outputBmp.Width, outputBmp.Height),
-               ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+               ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             IntPtr ptrFirstPixelRead = bmpDataRead.Scan0;
             IntPtr ptrFirstPixelTemp = bmpDataTemp.Scan0;
             byte* pRead = (byte*)ptrFirstPixelRead.ToPointer();
@@ -417,7 +417,8 @@ namespace NoteEditEngine.Notes
                 return outputBmp;
             }
 
-            bmpDataTemp = outputBmp.LockBits(new Rectangle(0, 0, outputBmp.Width, outputBmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            bmpDataTemp = outputBmp.LockBits(new Rectangle(0, 0, outputBmp.Width, outputBmp.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+            ptrFirstPixelTemp = bmpDataTemp.Scan0;
             int nValue, nDiv;
             // The pass radius follows the display ratio (radius 2 at ratio 1.5 gives 3) but never
             // drops below 1. The padding uses the unscaled radius.
@@ -547,7 +548,7 @@ namespace NoteEditEngine.Notes
         private unsafe void ChangeShadowColor()
         {
             BitmapData bmpData = m_shadow.LockBits(new Rectangle(0, 0, m_shadow.Width, m_shadow.Height),
-                ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             IntPtr ptrFirstPixelTemp = bmpData.Scan0;
             byte* pTemp = (byte*)ptrFirstPixelTemp.ToPointer();
             for (int y = 0; y < m_shadow.Height; y++)
