@@ -133,6 +133,7 @@ namespace NoteEditEngine.Notes
                 if (CNote.m_bSelected)
                 {
                     tmpArea = CNote.GetObjPosition(curTime);
+                    tmpArea.NormalizeRect();
                     if (selectedArea.left == INITIALAREA && selectedArea.right == INITIALAREA)
                     {
                         selectedArea.left = tmpArea.left;
@@ -155,6 +156,7 @@ namespace NoteEditEngine.Notes
                 if (CNote.m_bSelected)
                 {
                     tmpArea = CNote.GetObjPosition(curTime);
+                    tmpArea.NormalizeRect();
                     if (selectedArea.left == INITIALAREA && selectedArea.right == INITIALAREA)
                     {
                         selectedArea.left = tmpArea.left;
@@ -177,6 +179,7 @@ namespace NoteEditEngine.Notes
                 if (CNote.m_bSelected)
                 {
                     tmpArea = CNote.GetObjPosition(curTime);
+                    tmpArea.NormalizeRect();
                     if (selectedArea.left == INITIALAREA && selectedArea.right == INITIALAREA)
                     {
                         selectedArea.left = tmpArea.left;
