@@ -104,8 +104,8 @@ namespace NoteEditEngine.Notes
                     case StringAlignment.Near:
                     if (m_ntNoteText.m_bVertical)
                     {
-                        // For vertical text the lines run along the width, so the shrink always
-                        // comes off the left edge.
+                        // For vertical text the lines run along the width, so with Near the
+                        // shrink comes off the left edge.
                         m_rcRect.left += (rcText.right - rcText.left) - Convert.ToInt32(Math.Ceiling(sizeF.Width));
                     }
                     else
@@ -137,7 +137,7 @@ namespace NoteEditEngine.Notes
                     case StringAlignment.Far:
                     if (m_ntNoteText.m_bVertical)
                     {
-                        m_rcRect.left += (rcText.right - rcText.left) - Convert.ToInt32(Math.Ceiling(sizeF.Width));
+                        m_rcRect.right -= (rcText.right - rcText.left) - Convert.ToInt32(Math.Ceiling(sizeF.Width));
                     }
                     else
                     {
