@@ -300,7 +300,7 @@ namespace NoteEditEngine
             // listener runs.
             SelectedColor = m_listGenerateColor[nIndex];
             // The preview is restored before OnColorSelected is raised.
-            ColorPreviewRestore(this, e);
+            ColorPreviewRestore("ColorBtn_Click", e);
             if (this.OnColorSelected != null)
             {
                 this.OnColorSelected(this, new EventArgs());
