@@ -441,7 +441,7 @@ namespace NoteEditEngine
 			// m_bFromPrevCharEnd puts the caret after the previous character, on its line. Without
 			// it, the caret at a wrap point would be drawn at the start of the next visual line
 			// even after a click at the end of the upper line.
-			if (m_bFromPrevCharEnd)
+			if (m_bFromPrevCharEnd && nIndex > 0)
 			{
 				int nRects = nIndex-1;
 				nRects = Math.Min(rgnList.Count-1, nRects);
@@ -634,7 +634,7 @@ namespace NoteEditEngine
                         }
                         else
                         {
-                            return nIndex + 1;
+                            return Math.Min(nIndex + 1, m_noteTarget.m_ntNoteText.m_strText.Length);
                         }
                     }
                     else if ((fMaxBottom <= rcText.Top && !IsVertical())
