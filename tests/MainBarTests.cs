@@ -131,6 +131,17 @@ public class MainBarTests
             Assert.True((bool)cmdKey.Invoke(frm, new object[] { msg, Keys.Left }));
             keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs('X') });
             Assert.Equal("aXb", note.m_ntNoteText.m_strText);
+
+            // From the end of the first of the lines the text wraps into, Left takes the caret to
+            // the start, where it is drawn and the next letter goes.
+            Assert.True((bool)cmdKey.Invoke(frm, new object[] { msg, Keys.End }));
+            foreach (char c in " words that wrap in the box")
+                keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs(c) });
+            foreach (Keys key in new[] { Keys.Home, Keys.Up, Keys.Up, Keys.Up, Keys.End }.Concat(Enumerable.Repeat(Keys.Left, 10)))
+                Assert.True((bool)cmdKey.Invoke(frm, new object[] { msg, key }));
+            DrawnCentre(canvas, note);
+            keyPress.Invoke(canvas, new object[] { new KeyPressEventArgs('>') });
+            Assert.Equal(">aXb words that wrap in the box", note.m_ntNoteText.m_strText);
         });
     }
 

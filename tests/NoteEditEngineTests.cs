@@ -67,11 +67,17 @@ public class NoteEditEngineTests
     // Opens the property dialog of the selected note, runs the step in it and closes it.
     private static void InPropertyDialog(Canvas canvas, Action<FrmNoteProperty> step)
     {
+        InDialog(() => canvas.ClickItem("ObjPropertyItem"), step);
+    }
+
+    // Opens the modal dialog, runs the step in it once it shows and closes it.
+    private static void InDialog<TForm>(Action open, Action<TForm> step) where TForm : Form
+    {
         using (Timer timer = new Timer { Interval = 100 })
         {
             timer.Tick += (s, e) =>
             {
-                FrmNoteProperty dlg = Application.OpenForms.OfType<FrmNoteProperty>().FirstOrDefault();
+                TForm dlg = Application.OpenForms.OfType<TForm>().FirstOrDefault();
                 if (dlg == null || !dlg.Visible)
                     return;
                 timer.Stop();
@@ -79,7 +85,7 @@ public class NoteEditEngineTests
                 dlg.Close();
             };
             timer.Start();
-            canvas.ClickItem("ObjPropertyItem");
+            open();
         }
     }
 
@@ -153,6 +159,16 @@ public class NoteEditEngineTests
             Assert.Equal(new Area(200, 152, 400, 304), note.m_rcRect);
             Assert.Equal(2, finished);
             Assert.Equal(2, host.CheckIns);
+
+            // With the main role (the teacher) selected too, the resized note snaps from its own
+            // edges to the edge of the note beside it.
+            AddRect(canvas, 480, 0, 560, 80, Color.Blue);
+            CNoteTeacher teacher = new CNoteTeacher("/tmp") { m_rcRect = new Area(600, 400, 760, 520), m_nEndTime = 10000, m_bSelected = true };
+            canvas.m_listMainRole.Add(teacher);
+            canvas.Press(400, 304);
+            canvas.Drag(478, 328);
+            canvas.Release(478, 328);
+            Assert.Equal(new Area(200, 152, 480, 328), note.m_rcRect);
         });
     }
 
@@ -283,7 +299,43 @@ public class NoteEditEngineTests
                 canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(96, 96).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(300, 300).ToArgb());
+
+                // Shadowed notes with nothing to shadow yet paint too: a text of spaces and a
+                // Bezier curve of one point.
+                CNoteTextBox box = new CNoteTextBox { m_rcRect = new Area(400, 400, 600, 500), m_nEndTime = 10000 };
+                box.m_ntNoteText.m_strText = "   ";
+                box.m_ntNoteText.m_TextShadow.Visible = true;
+                CNoteBezier curve = new CNoteBezier { m_rcRect = new Area(400, 100, 401, 101), m_nEndTime = 10000 };
+                curve.m_listBezierPoint.Add(new Point(0, 0));
+                curve.m_Shadow.Visible = true;
+                canvas.m_listNote.AddRange(new CNoteObject[] { box, curve });
+                canvas.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(96, 96).ToArgb());
             }
+        });
+    }
+
+    // Job: Set as Default gives a note's style to the new notes of its kind, a layout text box's
+    // to new layout text boxes only.
+    [Fact]
+    public void SetAsDefaultGivesTheStyleToNewNotesOfItsKind()
+    {
+        WithCanvas((canvas, host) =>
+        {
+            Func<BaseEditWndEditMode, CNoteTextBox> draw = mode =>
+            {
+                canvas.SetEditMode(mode);
+                canvas.Press(160, 120);
+                canvas.Drag(320, 240);
+                canvas.Release(320, 240);
+                return (CNoteTextBox)canvas.GetSelectedNote();
+            };
+            CNoteTextBox layout = draw(BaseEditWndEditMode.Edit_AddNoteLayoutText);
+            layout.m_nBorderWidth = 5;
+            canvas.ClickItem("SetDefaultNoteItem");
+
+            Assert.Equal(5, draw(BaseEditWndEditMode.Edit_AddNoteLayoutText).m_nBorderWidth);
+            Assert.Equal(0, draw(BaseEditWndEditMode.Edit_AddNoteText).m_nBorderWidth);
         });
     }
 
@@ -378,6 +430,21 @@ public class NoteEditEngineTests
             Assert.True(zoom.Value > nFit);
             ((Button)zoom.Controls.Find("ZoomFitBtn", false).Single()).PerformClick();
             Assert.Equal(nFit, zoom.Value);
+
+            // The % label opens the ratio dialog; a pasted ratio that is no number counts as
+            // none, so Enter gives the smallest ratio.
+            Exception error = null;
+            int nRatio = 0;
+            InDialog<FrmDalvadexZoomSetting>(() => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(zoom.Controls.Find("ZoomRatioLbl", false).Single(), new object[] { EventArgs.Empty }), setting =>
+            {
+                TextBox box = (TextBox)setting.Controls.Find("txtZoomRatio", true).Single();
+                box.Text = "1a";
+                try { typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { new KeyPressEventArgs('\r') }); }
+                catch (Exception ex) { error = ex.InnerException; }
+                nRatio = setting.GetZoomRatio();
+            });
+            Assert.Null(error);
+            Assert.Equal(zoom.MinPosition, nRatio);
         }
     }
 
