@@ -414,7 +414,7 @@ namespace NoteEditEngine.Notes
                         textPath.AddString(GetDrawString(), m_ntNoteText.m_fontFamily, (int)m_ntNoteText.m_fontStyle, 96 * m_ntNoteText.m_fFontSize * fRatioX / 72, rectText, stringFormat);
                         if (!rectText.IsEmpty)
                         {
-                            if (m_ntNoteText.m_TextShadow.Visible && !string.IsNullOrEmpty(GetDrawString()) && textPath.GetBounds().Width > 0 && textPath.GetBounds().Height > 0)
+                            if (m_ntNoteText.m_TextShadow.Visible && !string.IsNullOrEmpty(GetDrawString()) && !textPath.GetBounds().IsEmpty)
                             {
                                 // The shadow bitmap is sized to the text bounds, and the path is
                                 // moved to its origin so only the glyphs are drawn into it.
