@@ -188,8 +188,9 @@ public class ProjectTests : IDisposable
             }
         });
         th.SetApartmentState(System.Threading.ApartmentState.STA);
+        th.IsBackground = true;
         th.Start();
-        th.Join();
+        Assert.True(th.Join(60000), "the form hangs");
         if (exTest != null)
             System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exTest).Throw();
     }
@@ -248,38 +249,46 @@ public class ProjectTests : IDisposable
 
     /// <summary>
     /// Writes a recording in the format the FmtConvert/fsOptimize stand-ins read (stubs/fsfile.h),
-    /// holding the given media.
+    /// holding the given media; nMediaSize larger than the media makes it a damaged one.
     /// </summary>
-    private static void WriteRecording(string strFile, byte[] media)
+    private static void WriteRecording(string strFile, byte[] media, int nVersion = 0x0900, int nHeight = 600, int nMediaSize = -1)
     {
         using (BinaryWriter bw = new BinaryWriter(File.Create(strFile)))
         {
             bw.Write(new byte[] { (byte)'F', (byte)'S', (byte)'S', (byte)'B' });
-            foreach (int n in new[] { 0x0900, 800, 600, 1000, 0, 0, media.Length, 0, 0 })
+            foreach (int n in new[] { nVersion, 800, nHeight, 1000, 0, 0, nMediaSize < 0 ? media.Length : nMediaSize, 0, 0 })
                 bw.Write(n);
             bw.Write(media);
         }
     }
 
     /// <summary>
-    /// Makes a version 9 project folder (project.fsp, index.html, the recording media.fs and, when
-    /// music is given, the music recording BGM.fsa) and opens it, which upgrades it.
+    /// Makes a project folder of the given major version (project.fsp naming a photo it lacks,
+    /// index.html, the recording media.fs and, when music is given, the music recording BGM.fsa).
     /// </summary>
-    private void OpenVersion9Folder(byte[] music)
+    private string MakeOldFolder(int nVersion, int nHeight, byte[] music)
     {
         if (Environment.GetEnvironmentVariable("Temp") == null)
             Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
-        string strOld = Path.Combine(m_strDir, "old9");
-        Directory.CreateDirectory(strOld);
-        File.WriteAllText(Path.Combine(strOld, "project.fsp"), "<powercam ver=\"9.0.1\"><project><template>bird</template>"
-            + "<photo>photo.gif</photo><maxscreensize>800x600</maxscreensize><realcursor>1</realcursor><cursoryellowbg>0</cursoryellowbg>"
+        string strOld = Path.Combine(m_strDir, "old" + nVersion);
+        Directory.CreateDirectory(Path.Combine(strOld, "icons"));
+        File.WriteAllText(Path.Combine(strOld, "project.fsp"), "<powercam ver=\"" + nVersion + ".0.1\"><project><template>bird</template>"
+            + "<photo>teacher.gif</photo><maxscreensize>800x" + nHeight + "</maxscreensize><realcursor>0</realcursor><cursoryellowbg>0</cursoryellowbg>"
             + "<cursorclickredborder>0</cursorclickredborder><soundfile>" + (music == null ? "" : "BGM.wav") + "</soundfile><soundvolume>100</soundvolume>"
             + "<soundbitrate>128</soundbitrate><soundrepeat>1</soundrepeat></project></powercam>");
         File.WriteAllText(Path.Combine(strOld, "index.html"), "<html></html>");
-        WriteRecording(Path.Combine(strOld, "media.fs"), new byte[] { 1, 2, 3, 4 });
+        WriteRecording(Path.Combine(strOld, "media.fs"), new byte[] { 1, 2, 3, 4 }, nVersion * 256, nHeight);
         if (music != null)
             WriteRecording(Path.Combine(strOld, "BGM.fsa"), music);
+        return strOld;
+    }
 
+    /// <summary>
+    /// Makes a version 9 project folder and opens it, which upgrades it.
+    /// </summary>
+    private void OpenVersion9Folder(byte[] music)
+    {
+        string strOld = MakeOldFolder(9, 600, music);
         bool bOpened = false;
         RunWithMessageBoxes(() => bOpened = Project.OpenProject(strOld));
         Assert.True(bOpened);
@@ -293,6 +302,9 @@ public class ProjectTests : IDisposable
         OpenVersion9Folder(null);
         Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
         Assert.Equal("Fs1.mp4", Global.Fsp.FileList[0].strFsPath);
+        // The project named a photo it lacked: the upgrade gives it the default one, under its name.
+        Assert.Equal("photo.gif", Global.Fsp.PhotoFile);
+        Assert.True(File.Exists(Global.ProjectFolder + "\\photo.gif"));
         int w = 0, h = 0;
         Global.Fsp.GetFileHeaderDim(ref w, ref h);
         Assert.Equal(new[] { 800, 600 }, new[] { w, h });
@@ -321,5 +333,52 @@ public class ProjectTests : IDisposable
         Assert.Equal("BGM.mp3", Global.Fsp.SoundFile);
         using (ZipArchive za = ZipFile.OpenRead(Global.SingleProjectFile))
             Assert.True(za.GetEntry("BGM.mp3").Length > 0);
+    }
+
+    // The cursor picture of a recording taller than 768 is scaled for the conversion; Cancel puts
+    // it back as it was.
+    [Fact]
+    public void UpgradeCanceledInTheConversionLeavesTheCursorAsItWas()
+    {
+        string strOld = MakeOldFolder(9, 1024, null);
+        string strCursor = Path.Combine(strOld, "icons", "cursor.gif");
+        using (FileStream fs = File.Create(strCursor))
+            new System.Drawing.Bitmap(16, 24).Save(fs, System.Drawing.Imaging.ImageFormat.Gif);
+        byte[] cursor = File.ReadAllBytes(strCursor);
+        RunWithMessageBoxes(() =>
+        {
+            using (fsFmtCvt.frmFmtCvt frm = new fsFmtCvt.frmFmtCvt(strOld, strOld + ".ecmx", "fsp"))
+            {
+                Field<Label>(frm, "lCvtState").TextChanged += (sender, e) =>
+                {
+                    if (((Label)sender).Text == "Converting media.fs ...")
+                        Field<Button>(frm, "cmdCancel").PerformClick();
+                };
+                frm.ShowDialog();
+            }
+        });
+        Assert.Equal(1, m_nMessages);   // "Upgrade has been canceled!"
+        Assert.False(File.Exists(strOld + ".ecmx"));
+        Assert.Equal(cursor, File.ReadAllBytes(strCursor));
+        Assert.Equal(new[] { "cursor.gif" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(strOld, "icons")), Path.GetFileName));
+    }
+
+    // Projects the upgrade can't convert end with a message instead of hanging: a version 7
+    // folder (its upgrade has no status to poll) and a damaged version 6 recording (no repair).
+    [Fact]
+    public void OldProjectsThatCannotBeUpgradedAreRefusedWithoutHanging()
+    {
+        bool bOpened = true;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(MakeOldFolder(7, 600, null)));
+        Assert.False(bOpened);
+        Assert.Equal(2, m_nMessages);   // "Failed to upgrade project!", then the missing project file
+
+        string strEcm = Path.Combine(m_strDir, "damaged6.ecm");
+        WriteRecording(strEcm, new byte[] { 1, 2, 3, 4 }, 0x0600, 600, 1000);
+        bOpened = true;
+        RunWithMessageBoxes(() => bOpened = Project.OpenProject(strEcm));
+        Assert.False(bOpened);
+        Assert.Equal(4, m_nMessages);   // "Verify project error!", then the missing project file
+        Assert.True(File.Exists(strEcm));
     }
 }

@@ -179,7 +179,8 @@ namespace fsFmtCvt
 
 		private int IsTryFixFinish()
 		{
-			int nIsTryFinish = 0;
+			// A version with no repair function has nothing running, so it counts as finished.
+			int nIsTryFinish = 1;
 			switch( m_nEcmSrcVer )
 			{
 				case 7:
@@ -551,6 +552,8 @@ namespace fsFmtCvt
 					MessageBox.Show( Lang.GetResource(this.Name, "msgCanceled", "Upgrade has been canceled!" ) );
 					m_bRunning = false;
 					Global.FsDeleteFolder( strUpgradeDir );
+
+					Global.DoRecoverCursor_64099( Global.ProjectFolder + "\\icons\\cursor.gif" );
 					this.Close();
 					return;
 				}
@@ -782,6 +785,8 @@ namespace fsFmtCvt
 			{
 				m_fspCvt.PhotoFile = "photo.gif";
 				File.Copy( Global.AppPath + "\\encfiles\\photo.gif", strUpgradeDir + "\\photo.gif", true );
+				// project.fsp is already saved: it is written again with the photo's new name.
+				m_fspCvt.Save( "" );
 			}
 			if( File.Exists( Global.ProjectFolder+"\\inteIndex.txt" ) )
 				File.Copy( Global.ProjectFolder+"\\inteIndex.txt", strUpgradeDir+"\\inteIndex.txt", true );
@@ -1089,11 +1094,12 @@ namespace fsFmtCvt
 		}
 
 		/// <summary>
-		/// Only versions 8 and 9 have a status function; other versions return 0.
+		/// Only versions 8 and 9 have a status function. The upgrades of other versions have
+		/// finished before the first call, so they return -1.
 		/// </summary>
 		private int GetConvertTime()
 		{
-			int nTime = 0;
+			int nTime = -1;
 			switch( m_nSrcPrjVer )
 			{
 				case 8:
