@@ -403,7 +403,9 @@ namespace PowerCam
                 using (Graphics g = Graphics.FromImage(bmpScaled))
                     g.DrawImage(img, 0, 0, bmpScaled.Width, bmpScaled.Height);
             }
-            bmpScaled.Save(strCursorFile, ImageFormat.Gif);
+            // Through a stream, so the path maps under Mono as well.
+            using (FileStream fs = File.Create(strCursorFile))
+                bmpScaled.Save(fs, ImageFormat.Gif);
             bmpScaled.Dispose();
         }
 

@@ -361,6 +361,7 @@ public class ProjectTests : IDisposable
         Assert.False(File.Exists(strOld + ".ecmx"));
         Assert.Equal(cursor, File.ReadAllBytes(strCursor));
         Assert.Equal(new[] { "cursor.gif" }, Array.ConvertAll(Directory.GetFiles(Path.Combine(strOld, "icons")), Path.GetFileName));
+        Assert.Empty(Directory.GetFiles(m_strDir));
     }
 
     // Projects the upgrade can't convert end with a message instead of hanging: a version 7
