@@ -1681,14 +1681,27 @@ namespace ThemeEditor
                 // With no resolver, DTDs or entities referenced by the package XML are not
                 // fetched.
                 xdThemeData.XmlResolver = null;
-                xdThemeData.Load(strTempFolder + "\\themeinfo.xml");
+                XmlElement xeThemes;
+                int nCanvasWidth, nCanvasHeight;
+                // Malformed XML, a missing themes element or a canvas size that is not an integer
+                // make the package a broken one.
+                try
+                {
+                    xdThemeData.Load(strTempFolder + "\\themeinfo.xml");
 
-                XmlElement xeThemes = (XmlElement)xdThemeData.SelectSingleNode("powercam/themes");
-                // canvasWidth and canvasHeight must be integers, because Convert.ToInt32 throws on
-                // anything else. They must also be nonzero, since they are divisors in
-                // AdjustPosWhileResolutionDiff.
-                int nCanvasWidth = Convert.ToInt32(xeThemes.GetAttribute("canvasWidth"));
-                int nCanvasHeight = Convert.ToInt32(xeThemes.GetAttribute("canvasHeight"));
+                    xeThemes = (XmlElement)xdThemeData.SelectSingleNode("powercam/themes");
+                    // canvasWidth and canvasHeight must also be nonzero, since they are divisors in
+                    // AdjustPosWhileResolutionDiff.
+                    nCanvasWidth = Convert.ToInt32(xeThemes.GetAttribute("canvasWidth"));
+                    nCanvasHeight = Convert.ToInt32(xeThemes.GetAttribute("canvasHeight"));
+                }
+                catch
+                {
+                    MessageBox.Show("broken theme file");
+                    Global.FsDeleteFolder(strTempFolder);
+                    strTempFolder = "";
+                    return false;
+                }
 
                 XmlNodeList xnlThemeNodes = xeThemes.SelectNodes("theme");
                 foreach (XmlNode xnCurTheme in xnlThemeNodes)
