@@ -302,7 +302,7 @@ public class ProjectTests : IDisposable
         OpenVersion9Folder(null);
         Assert.Equal(ProjectFsp.GetFspVer(Global.AppPath + "\\default.fsp"), Global.Fsp.Version);
         Assert.Equal("Fs1.mp4", Global.Fsp.FileList[0].strFsPath);
-        // The project named a photo it lacked: the upgrade gives it the default one, under its name.
+        // The project named a photo it lacked: the upgraded project names the default photo instead.
         Assert.Equal("photo.gif", Global.Fsp.PhotoFile);
         Assert.True(File.Exists(Global.ProjectFolder + "\\photo.gif"));
         int w = 0, h = 0;
