@@ -22,7 +22,9 @@ public class NoteEditEngineTests
         public void Type(string text) { foreach (char c in text) OnKeyPress(new KeyPressEventArgs(c)); }
     }
 
-    private class Host : IProjectOp, IUndoMgr
+    // Host and player, as frmMainBar is for the program: a teacher note gets its size and frame
+    // here. Without them its paint throws, and Mono then posts a quit that ends the next dialog.
+    private class Host : IProjectOp, IUndoMgr, IGetDataFromPlayer
     {
         public int Dirty, CheckIns;
         public void SetProjectDirty() { Dirty++; }
@@ -35,6 +37,9 @@ public class NoteEditEngineTests
         public bool CanAddImage() { return false; }
         public bool CheckProjectCompatible(string strProjectVer) { return true; }
         public void CheckInUndo(int nType, object extraInfo = null) { CheckIns++; }
+        public void ExportNoteFrame(IntPtr hdc, CNoteObject note) { }
+        public void DrawNoteCursor(IntPtr hdc, CNoteObject note) { }
+        public void GetCurVideoSize(ref int pnWidth, ref int pnHeight) { pnWidth = 160; pnHeight = 120; }
     }
 
     private static void WithCanvas(Action<Canvas, Host> test)
@@ -43,7 +48,8 @@ public class NoteEditEngineTests
         using (Canvas canvas = new Canvas { Bounds = new Rectangle(0, 0, 1024, 768) })
         {
             Host host = new Host();
-            BaseEditWnd.m_IProject = host;
+            BaseEditWnd.m_IProject = CNoteTeacher.m_IProject = host;
+            CNoteTeacher.fsplayer = host;
             canvas.m_curUndoMgr = host;
             form.Controls.Add(canvas);
             form.Show();
